@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
-using TeldeNo;
+using static BRAMEDEX.TeldeNo;
 
 namespace BRAMEDEX
 {

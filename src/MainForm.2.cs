@@ -7,7 +7,7 @@ using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
 
-using TeldeNo;
+using static BRAMEDEX.TeldeNo;
 using ZedGraph;
 
 namespace BRAMEDEX
@@ -60,7 +60,7 @@ namespace BRAMEDEX
                             Device.SyncResults result = Machine.ResultsFolderSyncResult(MachineTestResultsPath,forceScan);
 
                             // Do we need to upload results
-                            if(result != Device.SyncResults.Ok) {
+                            if(result != Device.SyncResults.Match) {
                                 bool enabled = false;
 
                                 // Are extra files/folder on PC machine results but not on the machine, maybe they were deleted on machine
@@ -311,7 +311,7 @@ namespace BRAMEDEX
             lblADRDiagnostic.Text = _ADRFrameStatus.DiagCode.ToString();
 
             // Update PID table stats
-            if(Machine.Type == Device.BRAMEDEXProduct.ADR_FULL && _isPIDStatsMode && ((uint)_ADRFrameStatus.StatusWord & 0x2u) != 0 ) {
+            if(Machine.Type == Device.BRAMEDEXProduct.ADRAuto && _isPIDStatsMode && ((uint)_ADRFrameStatus.StatusWord & 0x2u) != 0 ) {
                 if(((DeviceADRAuto)Machine).ReadPIDStatus(ref _pidStatus)) {
                     if(!_autoCycleInProgress) {
                         // Run PID stats display

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Threading;
 using System.Text;
 using System.ComponentModel;
-using TeldeNo;
+using static BRAMEDEX.TeldeNo;
 
 
 namespace BRAMEDEX
@@ -241,7 +241,7 @@ namespace BRAMEDEX
 			// checkbox has no effect.
 			if (Machine != null && Machine.Type == Device.BRAMEDEXProduct.DSU)
 			{
-				_results[0].SetDisplayMode(chkLoadAgainstTime1.Checked == true ? TestResults.DisplayMode.LOAD_TIME : TestResults.DisplayMode.LOAD);
+				_results[0].SetDisplayMode(chkLoadAgainstTime1.Checked == true ? TestResults.DisplayMode.LoadVsTime : TestResults.DisplayMode.LoadVsDisplacement);
 			}
 		}
 
@@ -249,7 +249,7 @@ namespace BRAMEDEX
 		{
 			if (Machine != null && Machine.Type == Device.BRAMEDEXProduct.DSU)
 			{
-				_results[1].SetDisplayMode( chkLoadAgainstTime2.Checked == true ? TestResults.DisplayMode.LOAD_TIME : TestResults.DisplayMode.LOAD);
+				_results[1].SetDisplayMode( chkLoadAgainstTime2.Checked == true ? TestResults.DisplayMode.LoadVsTime : TestResults.DisplayMode.LoadVsDisplacement);
 			}
 		}
 		//-----------------------------------------------------------------------

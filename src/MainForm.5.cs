@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 using System.IO.Ports;
 using System.Net;		// Network access
 using System.Net.Sockets;

@@ -5,7 +5,7 @@ using System.Threading;
 using System.ComponentModel;
 using System.Linq;
 using ZedGraph;
-using TeldeNo;
+using static BRAMEDEX.TeldeNo;
 
 namespace BRAMEDEX
 {
@@ -549,7 +549,7 @@ namespace BRAMEDEX
 				}
 
 				// Set OK for ADR, due to "100,00.0%" (13 chars)
-				TestResults.DisplayMode displayMode = isDSU ? TestResults.DisplayMode.LBF : TestResults.DisplayMode.NL; 
+				TestResults.DisplayMode displayMode = isDSU ? TestResults.DisplayMode.LoadVsDisplacement : TestResults.DisplayMode.LoadVsTime; 
 				_results[i].SetTestDetails(title, _currentUnits.GetSetting(), isMarshall, displayMode, true);
 
 				_results[i].SetSampleInterval(interval);
@@ -951,10 +951,9 @@ namespace BRAMEDEX
 				// already.
 				MachineTestResultsPath = TestResultsPath + Machine.SerialNumber;
 
-				// Only the exact ADR type reads the valve offset here, and a failed read turns the
-				// whole config read into a failure. ADRAuto reads the offset separately, after
-				// connecting.
-				if (Machine.Type == Device.BRAMEDEXProduct.ADR)
+				// Only ADR-Auto has a valve offset, and a failed read turns the whole config read
+				// into a failure.
+				if (Machine.Type == Device.BRAMEDEXProduct.ADRAuto)
 				{
 					bReadOK = ReadValveOffset();
 				}

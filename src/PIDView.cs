@@ -242,6 +242,41 @@ namespace BRAMEDEX {
 				_mainForm.PIDResultsPath = folderBrowserDialog.SelectedPath + "\\";
 			}
 		}
+		/// <summary>
+		/// Writes the run on the chart as a CSV file in the PID results folder, in the layout
+		/// LoadResults reads back: ';' header lines (firmware, valve offset scaler and timeout,
+		/// the PID table), then time, one column per curve and the marker code where one was set.
+		/// </summary>
+		public void SaveResults(string pidTable) {
+			string fileName = _mainForm.PIDResultsPath + "PID_" + DateTime.Now.ToString("ddMMyy_HHmmss") + ".csv";
+			try {
+				using (StreamWriter csvfile = new StreamWriter(fileName)) {
+					csvfile.WriteLine(";PID results");
+					csvfile.WriteLine(";" + _mainForm.Machine.FirmwareVersionString);
+					csvfile.WriteLine(";Valve offset scaler x pace rate: " + _mainForm.numValveOffsetScaler.Value.ToString() + " = " + _mainForm.lblValveOffset.Text);
+					csvfile.WriteLine(";Valve offset timeout " + _mainForm.numValveOffsetTimeout.Value.ToString());
+					csvfile.WriteLine(";");
+					csvfile.WriteLine(";Load,kp,ki,kd");
+					csvfile.Write(pidTable);
+					csvfile.WriteLine(";Time (s),Setpoint,Feedback,Error,Error sum,Drive%,Valve%,kp,ki,Marker");
+					ZedGraph.LineItem[] curves = { _curveSetpoint, _curveFeedback, _curveError, _curveErrorSum, _curveDrive, _curveActuatorPosition, _curveKp, _curveKi };
+					for (int i = 0; i < _curveSetpoint.Points.Count; i++) {
+						double time = _curveSetpoint.Points[i].X;
+						string line = time.ToString("0.00");
+						foreach (ZedGraph.LineItem curve in curves)
+							line += "," + curve.Points[i].Y.ToString();
+						foreach (ZedGraph.GraphObj obj in _resultsDisplay.Chart.GraphObjList) {
+							if (obj is ZedGraph.TextObj && (string)obj.Tag == time.ToString("0.00"))
+								line += "," + ((ZedGraph.TextObj)obj).Text;
+						}
+						csvfile.WriteLine(line);
+					}
+				}
+			}
+			catch (Exception ex) {
+				MessageBox.Show("Error saving PID results file:\n" + ex.Message, "File Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+		}
 		// Load a graph from a CSV file
 		public void LoadResults() {
 			// An empty string means no file was chosen.
@@ -293,10 +328,10 @@ namespace BRAMEDEX {
 										// In that case, the marker text is the last column. If not, just plot the columns
 										// Find out how many curves we will look for, as some of the lines might be corrupt.
 										// If so, we don't want to get an exception as we look at that element of the array.
-										int maxCols = (items.Length == 10) ? items.Length - 2 : items.Length - 1;
-										// For 10 columns, maxCols is 8, so columns 1–7 are plotted
-										// and column 9 is the marker text. For 8 columns, maxCols
-										// is 7 and columns 1–6 are plotted.
+										int maxCols = (items.Length == 10) ? items.Length - 1 : items.Length;
+										// For 10 columns, maxCols is 9, so columns 1–8 are plotted
+										// and column 9 is the marker text. For 9 columns, columns
+										// 1–8 are plotted.
 										for (int col = 1; col < maxCols; col++)
 											_resultsDisplay.Chart.CurveList[col].AddPoint(xtick, Convert.ToSingle(items[col]));
 										if (items.Length == 10) {

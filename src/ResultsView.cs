@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using Device;
+using static BRAMEDEX.Device;
 
 namespace BRAMEDEX
 {
@@ -951,7 +951,7 @@ namespace BRAMEDEX
             // changes the graph mode.
             if (!_isChangingTestResults)
             {
-                _resultsDisplay.SetDisplayMode(chkLoadAgainstTimeResults.Checked ? TestResults.DisplayMode.LoadAgainstTime : TestResults.DisplayMode.LoadAgainstDisplacement);
+                _resultsDisplay.SetDisplayMode(chkLoadAgainstTimeResults.Checked ? TestResults.DisplayMode.LoadVsTime : TestResults.DisplayMode.LoadVsDisplacement);
             }
         }
 
