@@ -6,7 +6,7 @@ namespace BRAMEDEX
 {
   /// <summary>
   /// Device driver for the DSU unit, which has two frames and four sensor channels. Sensors 0 and 1
-  /// belong to frame 0 (displacement, load) and sensors 2 and 3 belong to frame 1.
+  /// belong to frame 0 (load, displacement) and sensors 2 and 3 belong to frame 1.
   /// </summary>
   public class DeviceDSU : Device
   {
@@ -284,8 +284,8 @@ namespace BRAMEDEX
                 ushort blockCrc = (ushort)(((ushort)_rxBlock[rxlen - 2] << 8) | (ushort)_rxBlock[rxlen - 1]);
                 if (crc == blockCrc)
                 {
-                  float load_unit = (((int)frame == 0) ? _sensorScaling[1] : _sensorScaling[3]);
-                  float disp_unit = (((int)frame == 0) ? _sensorScaling[0] : _sensorScaling[2]);
+                  float load_unit = (((int)frame == 0) ? _sensorScaling[0] : _sensorScaling[2]);
+                  float disp_unit = (((int)frame == 0) ? _sensorScaling[1] : _sensorScaling[3]);
                   // The 4 framing bytes are removed and every 2 bytes make one sample. For
                   // example, rxlen 12 gives 4 values.
                   n = (rxlen - 4) / 2;

@@ -508,12 +508,12 @@ namespace BRAMEDEX
 
                     // DSU has lots of samples taken
                     if(Machine.Type == Device.BRAMEDEXProduct.DSU) {
-                        // Samples come in (displacement, load) pairs, so the loop steps by two and
+                        // Samples come in (load, displacement) pairs, so the loop steps by two and
                         // SamplesDisplayed grows by samples/2. For example, 20 values read give 10
                         // points.
                         for(int i=0;i<samples;i+=2) {
-                            newSample.Displacement = _frameSamples[(int)frame].Samples[i];
-                            newSample.Load = _frameSamples[(int)frame].Samples[i + 1];
+                            newSample.Load = _frameSamples[(int)frame].Samples[i];
+                            newSample.Displacement = _frameSamples[(int)frame].Samples[i + 1];
                             _results[(int)frame].AddSample(newSample);
                         }
                         // SamplesDisplayed counts points, not raw values. It becomes the base
