@@ -296,7 +296,7 @@ namespace BRAMEDEX
             // ResultsView
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.btnPrintFile);
             this.Controls.Add(this.btnBrowseResultsPath);
             this.Controls.Add(this.chkLoadAgainstTimeResults);

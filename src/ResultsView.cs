@@ -721,7 +721,7 @@ namespace BRAMEDEX
         private void PrintResultFile()
         {
             PrintTestResults(GetNodeFilename(treeViewTests.SelectedNode, false));
-            PrintResults("C:\\PROJECTS\\BRAMEDEX\\ResultsWithComments.txt");
+            PrintResults(Path.Combine(Path.GetTempPath(), "ResultsWithComments.txt"));
         }
 
         private void BrowseResultFile()

@@ -575,7 +575,7 @@ namespace BRAMEDEX
                     }
 
                     // This is the last created result file that can be printed.
-                    using (TextWriter lastPrintFile = new StreamWriter(@"C:\PROJECTS\BRAMEDEX\ResultsWithComments.txt"))
+                    using (TextWriter lastPrintFile = new StreamWriter(Path.Combine(Path.GetTempPath(), "ResultsWithComments.txt")))
                     {
                         for (int i = 0; i < PrintPairs.Count; i += 2)
                         {
