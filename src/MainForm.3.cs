@@ -266,11 +266,11 @@ namespace BRAMEDEX
 
 			// Gather up all the numeric controls for setting PID coeffs etc. for easier handling.
 
-			if (_isDiagnosticMode == true)
+			if (_isPIDStatsMode == true)
 			{
 				// Ten PID rows with four columns each: load, kp, ki and kd. Controls.Find(...)[0]
 				// throws if any named control is missing, so every numPID* control from 1 to 10
-				// must exist in diagnostic mode.
+				// must exist in PID mode, which /DIAG includes.
 				for (int loopPids = 0; loopPids < 10; loopPids++)
 				{
 					pidControls[loopPids, 0] = (NumericUpDown) Controls.Find(String.Format("numPIDLoad{0}", loopPids + 1), true)[0];
@@ -279,7 +279,7 @@ namespace BRAMEDEX
 					pidControls[loopPids, 3] = (NumericUpDown) Controls.Find(String.Format("numPIDkd{0}", loopPids + 1), true)[0];
 				}
 			}
-			else list.TabPages.Remove(tabPageDiagnostics);
+			if (_isDiagnosticMode == false) list.TabPages.Remove(tabPageDiagnostics);
 
 			InitialiseForm();
 
