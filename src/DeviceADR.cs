@@ -700,15 +700,15 @@ namespace BRAMEDEX
         }
 
         /// <summary>
-        /// The trailing backslash stops "C:\Res" from matching "C:\Results2". The match ignores
+        /// The trailing separator stops "C:\Res" from matching "C:\Results2". The match ignores
         /// case, as Windows paths do.
         /// </summary>
         private static bool IsInsideFolder(string baseFolder, string path)
         {
             string fullBase = Path.GetFullPath(baseFolder);
-            if (!fullBase.EndsWith("\\"))
+            if (!fullBase.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                fullBase += "\\";
+                fullBase += Path.DirectorySeparatorChar;
             }
             return Path.GetFullPath(path).StartsWith(fullBase, StringComparison.OrdinalIgnoreCase);
         }

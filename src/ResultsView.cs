@@ -196,10 +196,12 @@ namespace BRAMEDEX
             // other machines.
             bool bDayNode = nodeName.Split(new char[] { '_' }).Length == 3;
             bool bResultFile = nodeName.Contains(".CSV") && nodeName.Split(new char[] { '-' }).Length == ((MainForm.Instance.Machine.Type == BRAMEDEXProduct.DSU) ? 2 : 3);
+            // Test folders sit at the top of a DSU tree and below the serial number on others.
+            bool bTestFolder = node.Level == ((MainForm.Instance.Machine.Type == BRAMEDEXProduct.DSU) ? 0 : 1);
 
             btnOpenFile.Enabled = bResultFile;
             btnPrintFile.Enabled = bResultFile;
-            btnSaveFile.Enabled = bDayNode | bResultFile;
+            btnSaveFile.Enabled = bDayNode | bResultFile | bTestFolder;
             btnDeleteFile.Enabled = bDayNode | bResultFile;
             btnRefreshDirs.Enabled = true;
         }
@@ -602,13 +604,16 @@ namespace BRAMEDEX
 
                                 bool ok = true;
                                 int nCopied = 0;
-                                // A node with no parent is the top-level node, so each child day
-                                // folder is copied. Any other node is copied as a single day
-                                // folder.
-                                int nNodes = (selNode.Parent == null) ? selNode.Nodes.Count : 1;  // arbitrary - this can be a top-level (month lapsed) or a day-level node
+                                // A day node is copied as a single day folder. A test folder node
+                                // has day folders below it, and each of them is copied.
+                                bool bDayNode = selNode.Text.Split(new char[] { '_' }).Length == 3;
+                                int nNodes = bDayNode ? 1 : selNode.Nodes.Count;
                                 for (int k = 0; k < nNodes; k++)
                                 {
-                                    TreeNode dayFolderNode = (nNodes > 1) ? selNode.Nodes[k] : selNode;
+                                    TreeNode dayFolderNode = bDayNode ? selNode : selNode.Nodes[k];
+                                    // A day folder that was never expanded holds only the placeholder.
+                                    if (dayFolderNode.Nodes.Count == 1 && dayFolderNode.Nodes[0].Text == "")
+                                        PopulateFolderNode(dayFolderNode);
                                     string todayFoldername = localPath + "\\" + dayFolderNode.Text;
                                     try
                                     {

@@ -760,7 +760,7 @@ namespace BRAMEDEX
             // then attempting to read the parent directory can throw an exception
             if (parsedTimestamp)
             {
-                if ((filename[0] == '/') || (filename[0] == '\\'))
+                if (((filename[0] == '/') || (filename[0] == '\\')) && !File.Exists(filename))
                 {
                     filename = MainForm.Instance.MachineTestResultsPath + filename;
                 }

@@ -24,7 +24,8 @@ namespace BRAMEDEX.Tests
         /// <summary>Every message box, file dialog and text window shown, as "caption: text".</summary>
         public static readonly List<string> Shown = new List<string>();
         /// <summary>Answers for the next dialogs: a DialogResult for a message box, a path (or null
-        /// to cancel) for a file or folder dialog. With none queued, the first button is pressed.</summary>
+        /// to cancel) for a file or folder dialog, Abort to cancel the upload progress dialog. With
+        /// none queued, the first button is pressed.</summary>
         public static readonly Queue<object> Answers = new Queue<object>();
 
         private static Thread StartThread()
@@ -33,7 +34,11 @@ namespace BRAMEDEX.Tests
             {
                 Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory; // ZedGraph.dll
                 System.Windows.Forms.Timer responder = new System.Windows.Forms.Timer { Interval = 50 };
-                responder.Tick += (s, e) => AnswerDialogs();
+                responder.Tick += (s, e) =>
+                {
+                    try { AnswerDialogs(); }
+                    catch (Exception ex) { Shown.Add("responder: " + ex); }
+                };
                 responder.Start();
                 foreach (Action a in _work.GetConsumingEnumerable()) a();
             });
@@ -97,7 +102,7 @@ namespace BRAMEDEX.Tests
                     Shown.Add(f.Text + ": " + Field<string>(f, "msgbox_text"));
                     Button[] buttons = Field<Button[]>(f, "buttons");
                     DialogResult answer = (Answers.Count > 0 && Answers.Peek() is DialogResult) ? (DialogResult)Answers.Dequeue() : DialogResult.None;
-                    Button button = buttons.FirstOrDefault(b => b != null && (answer == DialogResult.None || b.DialogResult == answer));
+                    Button button = buttons.FirstOrDefault(b => b != null && (answer == DialogResult.None || b.Text.Replace("&", "") == answer.ToString()));
                     button.PerformClick();
                 }
                 else if (type.Name == "DialogForm")
@@ -117,6 +122,12 @@ namespace BRAMEDEX.Tests
                         ((FolderBrowserDialog)owner).SelectedPath = path;
                         Field<Button>(owner, "okButton").PerformClick();
                     }
+                }
+                else if (f is CloneProgress && Answers.Count > 0 && Answers.Peek() is DialogResult && (DialogResult)Answers.Peek() == DialogResult.Abort)
+                {
+                    Answers.Dequeue();
+                    Shown.Add(f.Text + ": Cancel");
+                    f.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
                 }
                 else if (f is TextBoxForm)
                 {

@@ -16,6 +16,9 @@ namespace BRAMEDEX.Tests
         private byte[] _block = new byte[0];
         private int _blockPos;
 
+        /// <summary>Replies given once each, in turn, before falling back to Replies.</summary>
+        public readonly Dictionary<string, Queue<string>> Once = new Dictionary<string, Queue<string>>();
+
         public void Reply(string command, params string[] lines) { Replies[command] = lines; }
 
         public override bool Connect(string[] connectionDetails) { return true; }
@@ -27,7 +30,9 @@ namespace BRAMEDEX.Tests
         {
             Sent.Add(str);
             string[] lines;
-            if (Replies.TryGetValue(str, out lines)) foreach (string l in lines) _lines.Enqueue(l);
+            Queue<string> once;
+            if (Once.TryGetValue(str, out once) && once.Count > 0) _lines.Enqueue(once.Dequeue());
+            else if (Replies.TryGetValue(str, out lines)) foreach (string l in lines) _lines.Enqueue(l);
             byte[] block;
             _block = Blocks.TryGetValue(str, out block) ? block : new byte[0];
             _blockPos = 0;

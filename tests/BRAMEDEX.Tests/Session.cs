@@ -1,5 +1,6 @@
 extern alias device;
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using device::BramedexMachine;
 
@@ -53,6 +54,51 @@ namespace BRAMEDEX.Tests
             TestResults results = frame < 2 ? Ui.Field<TestResults[]>(Form, "_results")[frame]
                                              : Ui.Field<TestResults>(Control<ResultsView>("resultsView"), "_resultsDisplay");
             return results.Chart.CurveList[0].Points.Count;
+        }
+
+        /// <summary>Runs a short test on frame 1 through the START/STOP button, so the machine
+        /// writes a result file; returns once the frame is idle again.</summary>
+        public void RunMachineTest()
+        {
+            Control<TabControl>("list").SelectedIndex = 0;
+            Ui.Click(Form, "btnStartTest1");
+            if (!Ui.WaitUntil(() => Points(0) > 12)) throw new TimeoutException("no samples");
+            Ui.Click(Form, "btnStartTest1");
+            if (!Ui.WaitUntil(() => Text("lblFrameStatus1") != "Test in progress" && Text("lblFrameStatus1") != "Stopping...")) throw new TimeoutException("no stop");
+            Ui.Pump(300);
+        }
+
+        public ResultsView Results => Control<ResultsView>("resultsView");
+
+        public TreeView Tree => Ui.Field<TreeView>(Results, "treeViewTests");
+
+        /// <summary>The tree node at the given path of node texts, expanding on the way as a user would.</summary>
+        public TreeNode Node(params string[] path)
+        {
+            Control<TabControl>("list").SelectedTab = Control<TabPage>("tabHistory");
+            TreeNodeCollection nodes = Tree.Nodes;
+            TreeNode node = null;
+            foreach (string text in path)
+            {
+                node = nodes.Cast<TreeNode>().First(n => n.Text == text);
+                node.Expand();
+                nodes = node.Nodes;
+            }
+            return node;
+        }
+
+        /// <summary>A click on one of the Test Results tab's buttons.</summary>
+        public void ClickResults(string button)
+        {
+            Control<TabControl>("list").SelectedTab = Control<TabPage>("tabHistory");
+            Ui.Click(Results, button);
+        }
+
+        /// <summary>A left click on a tree node.</summary>
+        public void Select(TreeNode node)
+        {
+            Tree.SelectedNode = node;
+            Ui.Call(Results, "treeViewTests_NodeMouseClick", Tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
         public void Dispose()
