@@ -104,6 +104,22 @@ namespace BRAMEDEX.Tests
         }
 
         [Fact]
+        public void PidStatusIsReadFromIeeeWordsWithTheErrorWorkedOut()
+        {
+            ScriptedComms comms = new ScriptedComms();
+            DeviceADRAuto adr = new DeviceADRAuto(comms);
+            DeviceADRAuto.PIDStatus pid = new DeviceADRAuto.PIDStatus();
+            comms.Reply("R_PIDST", "41200000 41000000 3F800000 42480000 41A00000 40000000 3F000000");
+            Assert.True(adr.ReadPIDStatus(ref pid));
+            Assert.Equal(new[] { 10f, 8f, 2f, 1f, 50f, 20f, 2f, 0.5f }, new[] { pid.Setpoint, pid.Feedback, pid.Error, pid.ErrorSum, pid.Drive, pid.Position, pid.kp, pid.ki });
+
+            comms.Reply("R_PIDST", "41200000 41000000 3F800000 42480000 41A00000 40000000");
+            Assert.False(adr.ReadPIDStatus(ref pid));
+            comms.Reply("R_PIDST", "41200000 4100G000 3F800000 42480000 41A00000 40000000 3F000000");
+            Assert.False(adr.ReadPIDStatus(ref pid));
+        }
+
+        [Fact]
         public void ErrorRepliesFailCommandsAndAreDescribed()
         {
             ScriptedComms comms = new ScriptedComms();

@@ -103,8 +103,7 @@ namespace BRAMEDEX.Tests
 
         public void Dispose()
         {
-            Form.Close();
-            Form.Dispose();
+            if (!Form.IsDisposed) { Form.Close(); Form.Dispose(); }
             if (Machine != null) Machine.Stop();
         }
     }
