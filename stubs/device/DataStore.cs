@@ -1,3 +1,5 @@
+// Part of the plain stand-in for the test machine (see Program.cs): its result files on disk.
+
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,6 +20,7 @@ namespace BRAMEDEX.Tests
     public static class Ui
     {
         private static readonly BlockingCollection<Action> _work = new BlockingCollection<Action>();
+        private static readonly Action _restoreUsersSettings = KeepUsersSettings();
         private static readonly Thread _thread = StartThread();
 
         /// <summary>Every message box, file dialog and text window shown, as "caption: text".</summary>
@@ -48,6 +50,20 @@ namespace BRAMEDEX.Tests
             return t;
         }
 
+        /// <summary>The program saves its settings in the user's registry whenever its window closes;
+        /// the user's own values are put back after each test.</summary>
+        private static Action KeepUsersSettings()
+        {
+            RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\BRAMEDEX International\\Logger");
+            Dictionary<string, object> saved = key.GetValueNames().ToDictionary(n => n, n => key.GetValue(n));
+            return () =>
+            {
+                foreach (string name in key.GetValueNames()) key.DeleteValue(name);
+                foreach (KeyValuePair<string, object> value in saved) key.SetValue(value.Key, value.Value);
+                key.Flush();
+            };
+        }
+
         public static void Run(Action body)
         {
             Exception error = null;
@@ -57,11 +73,13 @@ namespace BRAMEDEX.Tests
                 {
                     Shown.Clear();
                     Answers.Clear();
+                    _answered.Clear();
                     try { body(); }
                     catch (Exception ex) { error = ex; }
                     finally
                     {
                         foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { f.Close(); f.Dispose(); }
+                        _restoreUsersSettings();
                         done.Set();
                     }
                 });
@@ -91,49 +109,56 @@ namespace BRAMEDEX.Tests
 
         public static bool WasShown(string text) => Shown.Any(s => s.Contains(text));
 
+        private static readonly HashSet<Form> _answered = new HashSet<Form>();
+
+        /// <summary>Each dialog is answered once, by clicks posted after the timer's tick, so a dialog
+        /// that a click opens is answered in turn.</summary>
         private static void AnswerDialogs()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!f.Visible) continue;
-                Type type = f.GetType();
-                if (type.Name == "MessageBoxForm")
+                if (!f.Visible || _answered.Contains(f)) continue;
+                Button click = null;
+                string typeName = f.GetType().Name;
+                if (typeName == "MessageBoxForm")
                 {
                     Shown.Add(f.Text + ": " + Field<string>(f, "msgbox_text"));
-                    Button[] buttons = Field<Button[]>(f, "buttons");
                     DialogResult answer = (Answers.Count > 0 && Answers.Peek() is DialogResult) ? (DialogResult)Answers.Dequeue() : DialogResult.None;
-                    Button button = buttons.FirstOrDefault(b => b != null && (answer == DialogResult.None || b.Text.Replace("&", "") == answer.ToString()));
-                    button.PerformClick();
+                    click = Field<Button[]>(f, "buttons").First(b => b != null && (answer == DialogResult.None || b.Text.Replace("&", "") == answer.ToString()));
                 }
-                else if (type.Name == "DialogForm")
+                else if (typeName == "DialogForm")
                 {
                     object owner = Field<object>(f, "owner");
                     string path = (Answers.Count > 0 && !(Answers.Peek() is DialogResult)) ? (string)Answers.Dequeue() : null;
                     Shown.Add(f.Text + ": " + path);
-                    if (owner is FileDialog)
+                    if (path == null)
+                        click = Field<Button>(owner, "cancelButton");
+                    else if (owner is FileDialog)
                     {
-                        if (path == null) { Field<Button>(owner, "cancelButton").PerformClick(); continue; }
                         Field<ComboBox>(owner, "fileNameComboBox").Text = path;
-                        Field<Button>(owner, "openSaveButton").PerformClick();
+                        click = Field<Button>(owner, "openSaveButton");
                     }
                     else
                     {
-                        if (path == null) { Field<Button>(owner, "cancelButton").PerformClick(); continue; }
                         ((FolderBrowserDialog)owner).SelectedPath = path;
-                        Field<Button>(owner, "okButton").PerformClick();
+                        click = Field<Button>(owner, "okButton");
                     }
                 }
                 else if (f is CloneProgress && Answers.Count > 0 && Answers.Peek() is DialogResult && (DialogResult)Answers.Peek() == DialogResult.Abort)
                 {
                     Answers.Dequeue();
                     Shown.Add(f.Text + ": Cancel");
-                    f.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick();
+                    click = f.Controls.OfType<Button>().Single(b => b.Text == "Cancel");
                 }
                 else if (f is TextBoxForm)
                 {
                     Shown.Add(f.Text + ": " + Field<TextBox>(f, "mainTextBox").Text);
-                    f.Close();
+                    Form form = f;
+                    f.BeginInvoke((Action)(() => { Field<Button>(form, "btnCopyToClipboard").PerformClick(); form.Close(); }));
                 }
+                else continue;
+                _answered.Add(f);
+                if (click != null) f.BeginInvoke((Action)click.PerformClick);
             }
         }
 

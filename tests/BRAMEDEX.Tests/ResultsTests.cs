@@ -268,6 +268,7 @@ namespace BRAMEDEX.Tests
                     Ui.Call(s.Form, "chkAutoUpload_Click", null, EventArgs.Empty);   // Yes: list the orphans
                     Assert.True(Ui.WasShown("PC test results are out of date"));
                     Assert.Contains(Ui.Shown, t => t.StartsWith("Orphaned Files: ") && t.Contains("01-02-03.CSV"));
+                    Assert.True(Ui.WasShown("Text copied to the clipboard."));
                     Assert.True(s.Control<CheckBox>("chkAutoUpload").Checked);
                 }
             });
