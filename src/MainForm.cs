@@ -826,7 +826,6 @@ namespace BRAMEDEX
 					else
 					{
 						InfoPopup.Hide();
-						Disconnect(false);
 
 						// User error - likely that device configured for OEM instead of DU
 						// V2.0.0.37 - swap catch-all error message over, to avoid main message being replaced by wrong one
@@ -840,6 +839,8 @@ namespace BRAMEDEX
 							MessageBoxShowError("Unable to read device configuration\nFor DSU, make sure unit is configured for DU mode.", "Read Error");
 						}
 
+						// Disconnecting replaces Machine, so the error above is read first.
+						Disconnect(false);
 						lblFirmwareVersion.Text = "";
 					}
 				}
