@@ -169,6 +169,7 @@ namespace BRAMEDEX
             this.treeViewTests.Name = "treeViewTests";
             this.treeViewTests.Size = new System.Drawing.Size(225, 540);
             this.treeViewTests.TabIndex = 14;
+            this.treeViewTests.ContextMenuStrip = this.contextMenuStripResults;
             this.treeViewTests.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.treeViewTests_BeforeExpand);
             this.treeViewTests.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.treeViewTests_AfterExpand);
             this.treeViewTests.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeViewTests_NodeMouseClick);

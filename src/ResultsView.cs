@@ -388,6 +388,8 @@ namespace BRAMEDEX
                     if (_resultsDisplay.DisplayTestResults(MainForm.Instance.Machine, filename, dataRows, listViewTestSummary, listViewDataset, out validLogFile, out showOptionToLoadAgainstTime))
                     {
                         bool bLoadAgainstTime = (MainForm.Instance.Machine.Type != BRAMEDEXProduct.DSU);
+                        // While disconnected the file itself tells a DSU result from an ADR one.
+                        if (!bConnected) bLoadAgainstTime = !dataRows[0].ToLower().Contains("test type");
 
                         chkLoadAgainstTimeResults.Checked = bLoadAgainstTime;
                         chkLoadAgainstTimeResults.Enabled = showOptionToLoadAgainstTime;
@@ -410,7 +412,7 @@ namespace BRAMEDEX
                             {
 
                                 ColumnHeader col = new ColumnHeader();
-                                col.Text = "Load (kN)";
+                                col.Text = "Displacement (mm)";
                                 listViewDataset.Columns.Insert(1, col);
                             }
                         }
@@ -702,7 +704,13 @@ namespace BRAMEDEX
                     {
                         // The tree node is removed only after the device confirms the delete.
                         if (DeleteADRData(machineFilename))
+                        {
+                            // The machine's later days move up one place in its listing.
+                            if (selNode.Tag is int)
+                                foreach (TreeNode dayNode in selNode.Parent.Nodes)
+                                    if ((int)dayNode.Tag > (int)selNode.Tag) dayNode.Tag = (int)dayNode.Tag - 1;
                             treeViewTests.SelectedNode.Remove();
+                        }
                     }
                 }
 
@@ -725,8 +733,10 @@ namespace BRAMEDEX
 
         private void PrintResultFile()
         {
+            string summary = Path.Combine(Path.GetTempPath(), "ResultsWithComments.txt");
+            File.Delete(summary);   // only a summary written for this file is printed
             PrintTestResults(GetNodeFilename(treeViewTests.SelectedNode, false));
-            PrintResults(Path.Combine(Path.GetTempPath(), "ResultsWithComments.txt"));
+            if (File.Exists(summary)) PrintResults(summary);
         }
 
         private void BrowseResultFile()
@@ -971,6 +981,10 @@ namespace BRAMEDEX
 
         private void contextMenuStripResults_Opening(object sender, CancelEventArgs e)
         {
+            // Under Mono the menu opens before the tree's NodeMouseClick, so the node under the
+            // mouse is selected here first.
+            TreeNode node = treeViewTests.GetNodeAt(treeViewTests.PointToClient(Cursor.Position));
+            if (node != null) treeViewTests_NodeMouseClick(treeViewTests, new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0));
             contextMenuStripResults_Refresh.Enabled = btnRefreshDirs.Enabled;
             contextMenuStripResults_Open.Enabled = btnOpenFile.Enabled;
             contextMenuStripResults_SaveToDisk.Enabled = btnSaveFile.Enabled;

@@ -559,8 +559,15 @@ namespace BRAMEDEX
                            PrintPairs.Insert(31, l);
                            break;
                            case "Stop Reason":
-                           byte severityID = Convert.ToByte(settingPairs[i + 1]);
-                           l = device.GetStopReason(severityID).Description;
+                           try
+                           {
+                               byte severityID = Convert.ToByte(settingPairs[i + 1]);
+                               l = device.GetStopReason(severityID).Description;
+                           }
+                           catch (Exception)
+                           {
+                               // A DSU file holds its stop reason as text.
+                           }
                            PrintPairs.RemoveAt(33);
                            PrintPairs.Insert(33, l);
                            break;

@@ -109,6 +109,8 @@ namespace BRAMEDEX.Tests
                         s.ClickResults("btnBrowseResultFile");
                         Assert.True(s.Points(2) > 12, connected.ToString());
                         Assert.True(Ui.Shown.Count == 1, string.Join("|", Ui.Shown));   // the file dialog, no warning
+                        Assert.Equal(new[] { "Time (s)", "Load (kN)" }, Ui.Field<ListView>(s.Results, "listViewDataset").Columns.Cast<ColumnHeader>().Select(c => c.Text));
+                        Assert.True(Ui.Field<CheckBox>(s.Results, "chkLoadAgainstTimeResults").Checked, connected.ToString());
                     }
                 }
             });
@@ -170,6 +172,18 @@ namespace BRAMEDEX.Tests
                     Assert.Empty(Directory.GetFiles(s.MachineData, name, SearchOption.AllDirectories));
                     Assert.Single(day.Nodes);
 
+                    string earlier = Path.Combine(s.MachineData, "TESTS-01", "01_01_26");   // listed before today
+                    Directory.CreateDirectory(earlier);
+                    File.Copy(MachineFile(s, day.Nodes[0].Text), Path.Combine(earlier, "10-00-00.CSV"));
+                    s.Select(s.Tree.Nodes[0]);
+                    s.ClickResults("btnRefreshDirs");
+                    s.Select(s.Node("12345678", "TESTS-01", "01_01_26"));
+                    s.ClickResults("btnDeleteFile");
+                    Assert.False(Directory.Exists(earlier));
+                    day = s.Node("12345678", "TESTS-01", Today);   // its place in the machine's listing moved
+                    Assert.Single(day.Nodes);
+                    Assert.False(Ui.WasShown("Navigation Error"), string.Join("|", Ui.Shown));
+
                     s.Select(day);
                     s.ClickResults("btnDeleteFile");
                     Assert.True(Ui.WasShown("All files for the selected day will be deleted"));
@@ -218,6 +232,28 @@ namespace BRAMEDEX.Tests
                     job = NewestPrintJob(start);
                     Assert.Contains("R0002", job);
                     Assert.Empty(Ui.Shown);
+
+                    File.WriteAllText(Path.Combine(s.MachineData, "TESTS-01", Today, "00-00-00.CSV"), "not,a result\r\n");
+                    s.Select(s.Tree.Nodes[0]);
+                    s.ClickResults("btnRefreshDirs");
+                    s.Select(s.Node("12345678", "TESTS-01", Today).Nodes.Cast<TreeNode>().Single(n => n.Text == "00-00-00.CSV"));
+                    int jobs = Directory.GetFiles("/tmp/bramedex-printer").Length;
+                    s.ClickResults("btnPrintFile");
+                    Assert.True(Ui.WasShown("Load Error: Invalid Result File"));
+                    Assert.Equal(jobs, Directory.GetFiles("/tmp/bramedex-printer").Length);   // the last summary is not printed again
+                }
+                using (Session s = new Session("DSU"))
+                {
+                    Assert.True(s.Connect());
+                    s.RunMachineTest();
+                    TreeNode file = s.Node("TESTS", Today).Nodes[0];
+                    string[] lines = File.ReadAllLines(MachineFile(s, file.Text));
+                    DateTime start = DateTime.Now.AddSeconds(-1);
+                    s.Select(file);
+                    s.ClickResults("btnPrintFile");
+                    string job = NewestPrintJob(start);
+                    Assert.Contains("Date          \t" + lines.Single(l => l.StartsWith("Date,")).Substring(5) + "\r\n", job);
+                    Assert.Contains("Stopped due to \t" + lines.Single(l => l.StartsWith("Stop Reason,")).Substring(12) + "\r\n", job);
                 }
             });
         }
