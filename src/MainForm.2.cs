@@ -672,8 +672,7 @@ namespace BRAMEDEX
                 // ADR only, stop any automatic testing
                 if(Machine.Type != Device.BRAMEDEXProduct.DSU) {
                     if(!isRunning) {
-                        // The return value is discarded.
-                        Machine.GetLastError();
+                        errorText = Machine.GetLastError();
                     }
                     StopAutoTest();
                 }
@@ -954,7 +953,7 @@ namespace BRAMEDEX
 
             bool result = true;
 
-            if(_isDiagnosticMode && IsConnected()) {
+            if((_isPIDStatsMode || _isDiagnosticMode) && IsConnected()) {
 
                 // Get valve offset data from device
                 float scaler;
@@ -1080,19 +1079,17 @@ namespace BRAMEDEX
                     ToggleTestState(TeldeNo.Frame.Number_1);
                 }
             } else {
-                // The first test starts before the random range is checked. If the check fails,
-                // the test keeps running without the timer.
-                if(ToggleTestState(TeldeNo.Frame.Number_1)) {
-                    // If random intervals are selected, validate min/max intervals
-                    if(!chkAutoTestRandom.Checked || (numAutoTestRunMin.Value < numAutoTestRunMax.Value && numAutoTestDwellMin.Value < numAutoTestDwellMax.Value)) {
+                // If random intervals are selected, validate min/max intervals before the first test starts
+                if(!chkAutoTestRandom.Checked || (numAutoTestRunMin.Value < numAutoTestRunMax.Value && numAutoTestDwellMin.Value < numAutoTestDwellMax.Value)) {
+                    if(ToggleTestState(TeldeNo.Frame.Number_1)) {
                         btnAutoTest.Text = "Stop";
                         lblAutoTestCountDown.Visible = true;
                         lblAutoTestCycles.Visible = true;
                         SetAutoTestRunInterval();
                         _autoTestCycles = 0;
-                    } else {
-                        this.MessageBoxShowError("Min values must be < Max values","Random Settings");
                     }
+                } else {
+                    this.MessageBoxShowError("Min values must be < Max values","Random Settings");
                 }
             }
         }

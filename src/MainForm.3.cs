@@ -331,8 +331,7 @@ namespace BRAMEDEX
 
 		private void chkWatchdogStatsAuto_CheckedChanged (object sender, EventArgs e)
 		{
-			// The refresh button follows the checkbox's Enabled property, not its Checked state.
-			btnWatchdogStatsRefresh.Enabled = chkAutoWatchdogStats.Enabled;
+			btnWatchdogStatsRefresh.Enabled = !chkAutoWatchdogStats.Checked;
 		}
 
 		private void btnWatchdogStatsCopy_Click (object sender, EventArgs e)

@@ -2498,7 +2498,7 @@ namespace BRAMEDEX
 			this.lblAutoTestCountDown.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.lblAutoTestCountDown.Location = new System.Drawing.Point(973, 568);
 			this.lblAutoTestCountDown.Name = "lblAutoTestCountDown";
-			this.lblAutoTestCountDown.Size = new System.Drawing.Size(37, 15);
+			this.lblAutoTestCountDown.Size = new System.Drawing.Size(37, 16);
 			this.lblAutoTestCountDown.TabIndex = 5;
 			this.lblAutoTestCountDown.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.lblAutoTestCountDown.Visible = false;
@@ -2508,7 +2508,7 @@ namespace BRAMEDEX
 			this.lblAutoTestCycles.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.lblAutoTestCycles.Location = new System.Drawing.Point(920, 568);
 			this.lblAutoTestCycles.Name = "lblAutoTestCycles";
-			this.lblAutoTestCycles.Size = new System.Drawing.Size(41, 15);
+			this.lblAutoTestCycles.Size = new System.Drawing.Size(41, 16);
 			this.lblAutoTestCycles.TabIndex = 5;
 			this.lblAutoTestCycles.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.lblAutoTestCycles.Visible = false;

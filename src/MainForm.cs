@@ -609,6 +609,7 @@ namespace BRAMEDEX
 					}
 
 					zedGraphFrame2.GraphPane.CurveList.Clear();
+					zedGraphFrame2.GraphPane.GraphObjList.Clear();   // the PID chart's marker letters
 					_results[1].AddGraphCurves();
 
 					tabPageFrame1.Text = "Frame 1";
@@ -618,6 +619,7 @@ namespace BRAMEDEX
 					lblFrame2.Visible = true;
 					grpPIDParams.Visible = false;
 					pnlPID.Visible = false;
+					pnlDSUFrame2.Visible = true;
 					_results[1].ConfigureGraphDims();
 					_isShowPID = false;
 					break;
@@ -630,6 +632,10 @@ namespace BRAMEDEX
 
 			if (bShow)
 			{
+				if (list.TabPages[1] != tabPageFrame2)
+				{
+					list.TabPages.Insert(1, tabPageFrame2);
+				}
 				// hide the DSU refs
 				tabPageFrame2.Text = "PID";
 				_PIDView.Show();

@@ -117,7 +117,7 @@ namespace BRAMEDEX {
 				_curveDiagnosticCode.AddPoint(elapsed, 350);
 				ZedGraph.TextObj annotation = new ZedGraph.TextObj("" + ADRAutoDiagCode, elapsed, 350, ZedGraph.CoordType.AxisXY2Scale, ZedGraph.AlignH.Left, ZedGraph.AlignV.Bottom);
 				annotation.FontSpec.FontColor = Color.Black;
-				annotation.ZOrder = ZedGraph.ZOrder.H_BehindAll;
+				annotation.ZOrder = ZedGraph.ZOrder.A_InFront;
 				annotation.FontSpec.Border.IsVisible = false;
 				annotation.FontSpec.Fill.IsVisible = false;
 				annotation.FontSpec.Size = 7;
@@ -338,7 +338,7 @@ namespace BRAMEDEX {
 											_curveDiagnosticCode.AddPoint(xtick, 350);
 											ZedGraph.TextObj annotation = new ZedGraph.TextObj(items[9], xtick, 350, ZedGraph.CoordType.AxisXY2Scale, ZedGraph.AlignH.Left, ZedGraph.AlignV.Bottom);
 											annotation.FontSpec.FontColor = Color.Black;
-											annotation.ZOrder = ZedGraph.ZOrder.H_BehindAll;
+											annotation.ZOrder = ZedGraph.ZOrder.A_InFront;
 											annotation.FontSpec.Border.IsVisible = false;
 											annotation.FontSpec.Fill.IsVisible = false;
 											annotation.FontSpec.Size = 7;

@@ -82,7 +82,7 @@ namespace BRAMEDEX.Tests
                     Assert.True(Ui.WaitUntil(() => s.Text("lblFrameStatus1") == "Stopped by remote user"), "stop " + s.Text("lblFrameStatus1"));
                     Assert.Empty(Ui.Shown);
                 }
-                using (Session s = new Session("DSU"))
+                using (Session s = new Session("DSU", "/PID"))   // frame 2 comes back from the PID layout
                 {
                     Assert.True(s.Connect());
                     s.Control<TabControl>("list").SelectedTab = s.Control<TabPage>("tabPageFrame2");
@@ -108,6 +108,13 @@ namespace BRAMEDEX.Tests
                     Ui.Click(s.Form, "btnStartTest1");
                     Assert.True(Ui.WaitUntil(() => Ui.WasShown("Error Starting Test: Error: DSU menu active")), string.Join("|", Ui.Shown));
                     Assert.Equal("Ready", s.Text("lblFrameStatus1"));
+                }
+                using (Session s = new Session("ADR-Auto"))
+                {
+                    Assert.True(s.Connect());
+                    s.Machine.MainMenu = false;
+                    Ui.Click(s.Form, "btnStartTest1");
+                    Assert.True(Ui.WaitUntil(() => Ui.WasShown("Error Starting Test: The Home screen must be displayed on the machine for the requested operation to begin (Error 97).")), string.Join("|", Ui.Shown));
                 }
             });
         }

@@ -1,8 +1,10 @@
+extern alias device;
 using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using device::BramedexMachine;
 
 namespace BRAMEDEX.Tests
 {
@@ -24,27 +26,37 @@ namespace BRAMEDEX.Tests
         {
             Ui.Run(() =>
             {
-                using (Session s = new Session("ADR-Auto", "/DIAG"))
+                using (Session s = new Session("ADR-Touch", "/PID"))
                 {
-                    Assert.True(s.Connect());
-                    ZedGraph.GraphPane pid = Ui.Field<TestResults[]>(s.Form, "_results")[1].Chart;
-                    Assert.Equal("PID", s.Control<TabPage>("tabPageFrame2").Text);
-                    s.RunMachineTest();
-                    int points = pid.CurveList["Setpoint"].Points.Count;
-                    Assert.True(points > 5);
-                    Assert.NotEqual("0.0", s.Text("lblFeedback"));
-                    Assert.Contains(pid.GraphObjList.OfType<ZedGraph.TextObj>(), t => t.Text == "E");
+                    Assert.True(s.Connect());   // an ADR-Touch has no PID tab
+                    Ui.Click(s.Form, "btnConnect");
+                    s.Machine.Stop();
+                    MachineStandIn auto = new MachineStandIn("ADR-Auto", s.MachineData);
+                    auto.Start();
+                    try
+                    {
+                        Assert.True(s.Connect());
+                        ZedGraph.GraphPane pid = Ui.Field<TestResults[]>(s.Form, "_results")[1].Chart;
+                        Assert.Contains(s.Control<TabPage>("tabPageFrame2"), s.Control<TabControl>("list").TabPages.Cast<TabPage>());
+                        Assert.Equal("PID", s.Control<TabPage>("tabPageFrame2").Text);
+                        s.RunMachineTest();
+                        int points = pid.CurveList["Setpoint"].Points.Count;
+                        Assert.True(points > 5);
+                        Assert.NotEqual("0.0", s.Text("lblFeedback"));
+                        Assert.Contains(pid.GraphObjList.OfType<ZedGraph.TextObj>(), t => t.Text == "E");
 
-                    string csv = Directory.GetFiles(s.Form.PIDResultsPath, "PID_*.csv").Single();
-                    Ui.Answers.Enqueue(csv);
-                    ClickOn(s, "tabPageFrame2", "btnOpenPIDFile");
-                    Assert.Equal(Path.GetFileName(csv) + " [Firmware V0.85.3, Valve offset/timeout: 2.5/0.5]", pid.Title.Text);
-                    Assert.All(pid.CurveList.Skip(1), curve => Assert.Equal(points, curve.Points.Count));
-                    Assert.Contains(pid.GraphObjList.OfType<ZedGraph.TextObj>(), t => t.Text == "E");
+                        string csv = Directory.GetFiles(s.Form.PIDResultsPath, "PID_*.csv").Single();
+                        Ui.Answers.Enqueue(csv);
+                        ClickOn(s, "tabPageFrame2", "btnOpenPIDFile");
+                        Assert.Equal(Path.GetFileName(csv) + " [Firmware V0.85.3, Valve offset/timeout: 2.5/0.5]", pid.Title.Text);
+                        Assert.All(pid.CurveList.Skip(1), curve => Assert.Equal(points, curve.Points.Count));
+                        Assert.Contains(pid.GraphObjList.OfType<ZedGraph.TextObj>(), t => t.Text == "E");
 
-                    s.Control<CheckBox>("chkShowKi").Checked = false;
-                    Assert.False(pid.CurveList["ki"].IsVisible);
-                    Assert.True(pid.CurveList["kp"].IsVisible);
+                        s.Control<CheckBox>("chkShowKi").Checked = false;
+                        Assert.False(pid.CurveList["ki"].IsVisible);
+                        Assert.True(pid.CurveList["kp"].IsVisible);
+                    }
+                    finally { auto.Stop(); }
                 }
             });
         }
@@ -143,6 +155,8 @@ namespace BRAMEDEX.Tests
                     Ui.Click(s.Form, "btnAutoTest");
                     Assert.True(Ui.WasShown("Random Settings: Min values must be < Max values"));
                     Assert.Equal("Start", s.Text("btnAutoTest"));
+                    Ui.Pump(500);
+                    Assert.Equal("Stopped by remote user", s.Text("lblFrameStatus1"));   // no test was started
                 }
             });
         }
@@ -157,6 +171,9 @@ namespace BRAMEDEX.Tests
                     Assert.True(s.Connect());
                     s.Control<TabControl>("list").SelectedTab = s.Control<TabPage>("tabPageDiagnostics");
                     Assert.True(Ui.WaitUntil(() => s.Text("txtWatchdogStats").Contains("Storage")));   // Auto
+                    s.Check("chkAutoWatchdogStats", false);
+                    s.Check("chkAutoWatchdogStats", true);
+                    Assert.False(s.Control<Button>("btnWatchdogStatsRefresh").Enabled);   // Auto refreshes
                     s.Check("chkAutoWatchdogStats", false);
                     Ui.Click(s.Form, "btnWatchdogStatsClearIdle");
                     Ui.Click(s.Form, "btnWatchdogStatsClearAll");
