@@ -585,6 +585,12 @@ namespace BRAMEDEX
 
 			InitialiseDisplays();
 
+			// the second tab holds DSU frame 2 or the PID chart; ShowPIDStats(false) removes it
+			if (list.TabPages[1] != tabPageFrame2)
+			{
+				list.TabPages.Insert(1, tabPageFrame2);
+			}
+
 			switch (Machine.Type)
 			{
 				case Device.BRAMEDEXProduct.ADRAuto:
@@ -603,11 +609,6 @@ namespace BRAMEDEX
 
 				case Device.BRAMEDEXProduct.DSU:
 					// add the DSU second frame box and graph
-					if (list.TabPages[1] != tabPageFrame2)
-					{
-						list.TabPages.Insert(1, tabPageFrame2);
-					}
-
 					zedGraphFrame2.GraphPane.CurveList.Clear();
 					zedGraphFrame2.GraphPane.GraphObjList.Clear();   // the PID chart's marker letters
 					_results[1].AddGraphCurves();
@@ -632,10 +633,6 @@ namespace BRAMEDEX
 
 			if (bShow)
 			{
-				if (list.TabPages[1] != tabPageFrame2)
-				{
-					list.TabPages.Insert(1, tabPageFrame2);
-				}
 				// hide the DSU refs
 				tabPageFrame2.Text = "PID";
 				_PIDView.Show();

@@ -387,9 +387,7 @@ namespace BRAMEDEX
                     _isChangingTestResults = true;
                     if (_resultsDisplay.DisplayTestResults(MainForm.Instance.Machine, filename, dataRows, listViewTestSummary, listViewDataset, out validLogFile, out showOptionToLoadAgainstTime))
                     {
-                        bool bLoadAgainstTime = (MainForm.Instance.Machine.Type != BRAMEDEXProduct.DSU);
-                        // While disconnected the file itself tells a DSU result from an ADR one.
-                        if (!bConnected) bLoadAgainstTime = !dataRows[0].ToLower().Contains("test type");
+                        bool bLoadAgainstTime = !_resultsDisplay.IsDSUTest;
 
                         chkLoadAgainstTimeResults.Checked = bLoadAgainstTime;
                         chkLoadAgainstTimeResults.Enabled = showOptionToLoadAgainstTime;

@@ -38,6 +38,7 @@ namespace BRAMEDEX
         private LineItem _displacementLine;
         private LineItem _loadLine;
         private bool _isMarshallTest;
+        public Boolean IsDSUTest;   // what the last DisplayTestResults took its file for
 
         private List<Sample> _samples = new List<Sample>(2000);
         private double _sampleInterval = 0.1;
@@ -250,6 +251,7 @@ namespace BRAMEDEX
                     isDSUTest = false;
                 }
             }
+            IsDSUTest = isDSUTest;
 
 
             if (isValid)
