@@ -390,11 +390,13 @@ namespace BRAMEDEX
             String firstLine = fileLines != null ? fileLines[0].ToLower() : "";
 
             Boolean isValid = false;
+            Boolean isDSUTest = false;
             if (connected)
             {
                 if (device.Type == Device.BRAMEDEXProduct.DSU)
                 {
                     isValid = ((fileLines.Count >= 16) && (firstLine.Contains("test type")));
+                    isDSUTest = true;
                 }
                 else
                 {
@@ -408,6 +410,7 @@ namespace BRAMEDEX
                 {
                     // DSU file 
                     isValid = true;
+                    isDSUTest = true;
                 }
                 else if ((fileLines.Count >= 27) && (firstLine.Contains("ref")))
                 {
@@ -424,7 +427,12 @@ namespace BRAMEDEX
                 List<string> PrintPairs=new List<string>();
                 try
                 {
-                    
+                    if (isDSUTest)
+                    {
+                        ParseDSUFile(filename, fileLines, out settingPairs, out dataPoints, out isMarshall);
+                        verified = true;
+                    }
+                    else
                         ParseADRFile(filename, fileLines,
                             out settingPairs, out dataPoints, out verified);
                    

@@ -250,7 +250,9 @@ namespace BRAMEDEX.Tests
                     string[] lines = File.ReadAllLines(MachineFile(s, file.Text));
                     DateTime start = DateTime.Now.AddSeconds(-1);
                     s.Select(file);
+                    Ui.Shown.Clear();
                     s.ClickResults("btnPrintFile");
+                    Assert.Empty(Ui.Shown);   // a DSU file is read as one, with no verification warning
                     string job = NewestPrintJob(start);
                     Assert.Contains("Date          \t" + lines.Single(l => l.StartsWith("Date,")).Substring(5) + "\r\n", job);
                     Assert.Contains("Stopped due to \t" + lines.Single(l => l.StartsWith("Stop Reason,")).Substring(12) + "\r\n", job);
