@@ -525,14 +525,16 @@ namespace BRAMEDEX
                     List<string> fileLines = new List<string>();;
 
                     // Lines are gathered until one contains "EOF" or "ERROR ", and that line is
-                    // not kept. The loop has no null check, so ReadLine must not return null here.
-                    while (reply != "" && !(reply.Contains("EOF") || reply.ToUpper().Contains("ERROR ")))
+                    // not kept. No line at all (null) means the transfer was cut off: a failure.
+                    while (reply != null && reply != "" && !(reply.Contains("EOF") || reply.ToUpper().Contains("ERROR ")))
                     {
                         fileLines.Add(reply);
                         reply = _commsIfc.ReadLine();
                     }
                     contents = fileLines;
-                    result = true;
+                    result = (reply != null);
+                    if (!result)
+                        CmdReply = _commsIfc.GetLastError();
                 }
                 else
                     contents = null;

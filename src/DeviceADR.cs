@@ -905,6 +905,7 @@ namespace BRAMEDEX
 				catch (Exception e)
 				{
 					CmdReply = e.Message;
+					success = false;
 				}
 			}
 			return success;
@@ -932,6 +933,7 @@ namespace BRAMEDEX
 				catch (Exception e)
 				{
 					CmdReply = e.Message;
+					success = false;
 				}
 			}
 			return success;
@@ -1016,14 +1018,17 @@ namespace BRAMEDEX
 				if (SendCommand("R_DEBUG", out reply))
 				{
 					List<String> lines = new List<string>();
-					// The debug dump ends at the first empty line.
-					while (reply != "")
+					// The debug dump ends at the first empty line; no line at all (null) is a
+					// failure.
+					while (reply != null && reply != "")
 					{
 						lines.Add(reply);
 						reply = _commsIfc.ReadLine();
 					}
 					contents = lines;
-					success = true;
+					success = (reply != null);
+					if (!success)
+						CmdReply = _commsIfc.GetLastError();
 				}
 				else
 				{

@@ -126,8 +126,7 @@ namespace BRAMEDEX
             if (good)
             {
                 string[] parsed = reply.Split(' ');
-                // A reply without exactly three fields leaves good true and returns all zeros, so
-                // a true result does not prove the values were parsed.
+                // A reply without exactly three fields fails like one that does not convert.
                 if (parsed!=null && parsed.Length==3)
                 {
                     try
@@ -141,6 +140,8 @@ namespace BRAMEDEX
                         good = false;
                     }
                 }
+                else
+                    good = false;
             }
             // The out values are set on every path, and are zero when reading or parsing fails.
             offsetScaler = offScale;

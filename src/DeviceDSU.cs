@@ -65,7 +65,7 @@ namespace BRAMEDEX
 
     /// <summary>
     /// Stays null until ReadScaling succeeds. Readings taken before then throw inside the try
-    /// blocks and return false.
+    /// blocks and return false, and ReadData gives no points.
     /// </summary>
     protected float[] _sensorScaling;
 
@@ -176,6 +176,7 @@ namespace BRAMEDEX
         {
           for (int i = 0; i < MaxSensors; i++)
             _sensorReadings[i] = (Convert.ToInt16(reply[i]) * _sensorScaling[i]);
+          Array.Copy(_sensorReadings, sensorReadings, MaxSensors);
         }
         catch (Exception)
         {
@@ -247,10 +248,11 @@ namespace BRAMEDEX
         catch (Exception)
         {
           ok = false;
+          scaling = null;
         }
       }
-      // A failed or short reply replaces the cache with null, or with a partly filled array if
-      // conversion fails partway. Later readings then fail instead of using stale factors.
+      // A failed or short reply replaces the cache with null, also when conversion fails
+      // partway. Later readings then fail instead of using stale or missing factors.
       _sensorScaling = scaling;
       return ok;
     }
@@ -282,7 +284,7 @@ namespace BRAMEDEX
               {
                 ushort crc = CRC.CalcCRC16(ref _rxBlock, 0, rxlen - 2);
                 ushort blockCrc = (ushort)(((ushort)_rxBlock[rxlen - 2] << 8) | (ushort)_rxBlock[rxlen - 1]);
-                if (crc == blockCrc)
+                if (crc == blockCrc && _sensorScaling != null)
                 {
                   float load_unit = (((int)frame == 0) ? _sensorScaling[0] : _sensorScaling[2]);
                   float disp_unit = (((int)frame == 0) ? _sensorScaling[1] : _sensorScaling[3]);
@@ -316,12 +318,14 @@ namespace BRAMEDEX
       {
         try
         {
-          StreamWriter file = new StreamWriter(destPath, false);    // Don't append
-          foreach (var item in data)
+          using (StreamWriter file = new StreamWriter(destPath, false))    // Don't append
           {
-            file.WriteLine(item);
+            foreach (var item in data)
+            {
+              file.WriteLine(item);
+            }
+            file.Close();
           }
-          file.Close();
           ok = true;
         }
         catch (Exception e)

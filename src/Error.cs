@@ -38,8 +38,8 @@ namespace BRAMEDEX
             Int32 code = -1;
 
             // Only an exact two-word reply such as "Error 5" parses, with the first word matched
-            // case-insensitively; a null reply throws here.
-            string[] words = reply.Split(' ');
+            // case-insensitively; a null reply gives -1.
+            string[] words = (reply ?? "").Split(' ');
             if (words.Length == 2 && words[0].ToUpper() == "ERROR")
                 if (!Int32.TryParse(words[1], out code))
                     code = -1;

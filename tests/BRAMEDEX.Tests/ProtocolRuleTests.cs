@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Xunit;
 using static BRAMEDEX.TeldeNo;
@@ -32,6 +34,9 @@ namespace BRAMEDEX.Tests
             float[] points = new float[502];
             Assert.Equal(4, dsu.ReadData(Frame.Number_2, 0, ref points));
             Assert.Equal(new[] { 2.0f, 0.4f, -6.0f, 0.8f }, points.Take(4).Select(v => (float)Math.Round(v, 3)));
+
+            // Before the scaling has been read, a good block gives no points.
+            Assert.Equal(0, new DeviceDSU(comms).ReadData(Frame.Number_2, 0, ref points));
         }
 
         [Fact]
@@ -78,6 +83,16 @@ namespace BRAMEDEX.Tests
             Assert.Equal("Maximum samples taken", status[1].StopReason.Description);
             Assert.Equal(10, status[1].SamplesTaken);
             Assert.Equal(new[] { 1.0f, -0.2f, 6.0f, 0.8f }, sensors.Select(v => (float)Math.Round(v, 3)));
+
+            comms.Reply("R_SEN", "-100 200 -300 400");
+            sensors = new float[4];
+            Assert.True(dsu.ReadSensorChannels(ref sensors));
+            Assert.Equal(new[] { -1.0f, 0.2f, -6.0f, 0.8f }, sensors.Select(v => (float)Math.Round(v, 3)));
+
+            // A scaling reply that converts only partly leaves no factors to read with.
+            comms.Reply("R_SCALING", "0.01 0.001 0.02 x");
+            Assert.False(dsu.ReadScaling());
+            Assert.False(dsu.ReadStatus(ref status, ref sensors));
         }
 
         [Fact]
@@ -120,10 +135,32 @@ namespace BRAMEDEX.Tests
         }
 
         [Fact]
+        public void TransfersCutOffOrNotWrittenFail()
+        {
+            ScriptedComms comms = new ScriptedComms();
+            DeviceADR adr = new DeviceADR(Device.BRAMEDEXProduct.ADRAuto, comms);
+            List<string> lines;
+            comms.Reply("R_FILE PRINT_BUFFER", "Ref,R1", "S/N,1");   // no EOF: the link goes quiet
+            Assert.False(adr.ReadFile("PRINT_BUFFER", out lines));
+            comms.Reply("R_DEBUG", "log line 1", "log line 2");      // no closing empty line
+            Assert.True(System.Threading.Tasks.Task.Run(() => Assert.False(adr.ReadDebugFile(out lines))).Wait(5000));
+
+            string notAFolder = Path.Combine(Ui.NewFolder(), "file");
+            File.WriteAllText(notAFolder, "");
+            comms.Reply("R_FILE PRINT_BUFFER", "Ref,R1", "EOF");
+            Assert.False(adr.UploadPrintBuffer(Path.Combine(notAFolder, "print.txt")));
+            comms.Reply("R_BINFILE \\T\\D\\F.CSV", "3");
+            comms.Blocks["R_BINFILE \\T\\D\\F.CSV"] = new byte[] { 65, 66, 67 };
+            Assert.False(adr.SaveFile("\\T\\D\\F.CSV", Path.Combine(notAFolder, "F.CSV")));
+            Assert.True(adr.SaveFile("\\T\\D\\F.CSV", Path.Combine(Ui.NewFolder(), "F.CSV")));
+        }
+
+        [Fact]
         public void ErrorRepliesFailCommandsAndAreDescribed()
         {
             ScriptedComms comms = new ScriptedComms();
             DeviceADR adr = new DeviceADR(Device.BRAMEDEXProduct.ADRAuto, comms);
+            Assert.Equal(-1, adr.GetLastErrorCode());   // no reply yet
             comms.Reply("W_START 0", "Error 97");
             string message = "";
             Assert.False(adr.StartTest(Frame.Number_1, ref message));
