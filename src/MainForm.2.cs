@@ -86,10 +86,10 @@ namespace BRAMEDEX
                                     // Lock machine UI
                                     if(Machine.RemoteLockUI(true)) {
 
+                                        // Toggle device polling while copying
+                                        bool isPolling = statusUpdateTimer.Enabled;
                                         try {
 
-                                            // Toggle device polling while copying
-                                            bool isPolling = statusUpdateTimer.Enabled;
                                             // Polling stops during the clone so status reads do
                                             // not compete with the copy. The earlier state is
                                             // restored after the dialog closes.
@@ -120,11 +120,12 @@ namespace BRAMEDEX
                                                 MessageBox.Show("Upload cancelled.\n\nAutomatic upload of results will be disabled.","Synchronise Test Results");
                                             }
 
-                                            // Skipped if an exception is thrown, which leaves
-                                            // polling off after a failed upload.
+                                            // Also restored in the catch below, so a failed upload
+                                            // does not leave polling off.
                                             statusUpdateTimer.Enabled = isPolling;
 
                                         } catch(Exception e) {
+                                            statusUpdateTimer.Enabled = isPolling;
                                             chkAutoUpload.Checked = false;
                                             MessageBoxShowError("An error occurred during upload:\n" + e.Message,"Synchronise Test Results");
                                         }
@@ -710,7 +711,7 @@ namespace BRAMEDEX
                     List<float> values = new List<float>();
 
                     // Read whole text file
-                    StreamReader CSVFile = new StreamReader(path);
+                    using(StreamReader CSVFile = new StreamReader(path))
                     if(CSVFile != null) {
 
                         float scaler = -1;
@@ -775,7 +776,7 @@ namespace BRAMEDEX
             // If path not a empty string, user has specified a valid path
             if(path != "") {
                 try {
-                    StreamWriter CSVFile = new StreamWriter(path);
+                    using(StreamWriter CSVFile = new StreamWriter(path))
                     if(CSVFile != null) {
                         // The header lines start with ';', so LoadPIDSettingFromFile skips them.
                         // The valve offset lines must keep their exact prefixes to be read back.
@@ -1048,11 +1049,12 @@ namespace BRAMEDEX
 
                         if(((DeviceADR)Machine).ReadDebugFile(out debugData)) {
                             // Open file and store data
-                            StreamWriter rawData = new StreamWriter(dlgFile.FileName,false);
-                            foreach(string line in debugData) {
-                                rawData.WriteLine(line);
+                            using(StreamWriter rawData = new StreamWriter(dlgFile.FileName,false)) {
+                                foreach(string line in debugData) {
+                                    rawData.WriteLine(line);
+                                }
+                                rawData.Close();
                             }
-                            rawData.Close();
                             this.MessageBoxShow("Debug log saved OK","Information");
                         } else {
                             this.MessageBoxShowError("Error uploading debug log:\n" + Machine.GetLastError(),"Upload Error");

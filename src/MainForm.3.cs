@@ -554,7 +554,7 @@ namespace BRAMEDEX
 				// The progress dialog is closed before any result message so the message box is
 				// not left behind it.
 				_cloningProgressDlg.Close();
-				string result = (string) e.Result;
+				string result = (e.Error != null) ? e.Error.Message : (string) e.Result;
 				// An empty result means the clone finished; "Upload cancelled" comes from the user
 				// stopping it, so it is not shown as an error.
 				if ( result == "")

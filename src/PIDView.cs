@@ -283,7 +283,7 @@ namespace BRAMEDEX {
 			string fileName = Utility.PromptCSVPath(false, true, "");
 			if (fileName != "") {
 				try {
-					StreamReader csvfile = new StreamReader(fileName);
+					using (StreamReader csvfile = new StreamReader(fileName))
 					if (csvfile != null) {
 						foreach (ZedGraph.LineItem curve in _resultsDisplay.Chart.CurveList)
 							curve.Clear();
@@ -302,7 +302,7 @@ namespace BRAMEDEX {
 								string[] items = line.Split(sep, StringSplitOptions.RemoveEmptyEntries);
 								// Lines starting with ';' are header lines. Each header value is
 								// taken from the first line that matches it.
-								if (items[0][0] == ';') {
+								if (items.Length > 0 && items[0][0] == ';') {
 									// Firmware is 4 tokens with the second starting with 'V'.
 									// Scaler is 9 tokens with "scaler" third and the value
 									// seventh. Timeout is 4 tokens with "timeout" third and the

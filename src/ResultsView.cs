@@ -59,7 +59,7 @@ namespace BRAMEDEX
             // code, so opening the tree doesn't fetch a file list from the machine. It is turned
             // back on afterwards so that expansions the user makes still fetch.
             _fetchOnNodeExpand = false;
-            treeViewTests.Nodes[0].Expand();
+            if (treeViewTests.Nodes.Count > 0) treeViewTests.Nodes[0].Expand();
             _fetchOnNodeExpand = true;
         }
 
@@ -133,8 +133,10 @@ namespace BRAMEDEX
                             // printing. The temporary file is removed only when printing completes
                             // without an exception.
                             localPath = Path.GetTempFileName();
-                            ((DeviceADR)MainForm.Instance.Machine).UploadPrintBuffer(localPath);
-                            msg = PrintResults(localPath);
+                            if (((DeviceADR)MainForm.Instance.Machine).UploadPrintBuffer(localPath))
+                                msg = PrintResults(localPath);
+                            else
+                                msg = "Error reading print buffer:\n" + MainForm.Instance.Machine.GetLastError();
                             File.Delete(localPath);
                         }
                         catch (Exception ex)
@@ -244,6 +246,7 @@ namespace BRAMEDEX
                 {
                     NonGDIPrintResults(resultFile);
                     _printer.Close();
+                    msg = _printerErrorMessage;
                 }
                 else
                 {
@@ -291,6 +294,7 @@ namespace BRAMEDEX
             {
                 buf = null;
                 _printerErrorMessage = ex.Message;
+                if (_printStream != null) _printStream.Close();
             }
             return;
         }
@@ -734,7 +738,8 @@ namespace BRAMEDEX
             string summary = Path.Combine(Path.GetTempPath(), "ResultsWithComments.txt");
             File.Delete(summary);   // only a summary written for this file is printed
             PrintTestResults(GetNodeFilename(treeViewTests.SelectedNode, false));
-            if (File.Exists(summary)) PrintResults(summary);
+            string msg = File.Exists(summary) ? PrintResults(summary) : "";
+            if (msg != "") MainForm.Instance.MessageBoxShowError(msg, "Print Error");
         }
 
         private void BrowseResultFile()
@@ -775,6 +780,7 @@ namespace BRAMEDEX
                 }
                 else
                 {
+                    deviceError = MainForm.Instance.Machine.GetLastError();
                     MessageBox.Show(this, "An error has occurred while attemping to clear test data.\n\nThe device error response:\n" + deviceError, "Error clearing data", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }

@@ -164,6 +164,7 @@ namespace BRAMEDEX
         //--------------------------------------------------------------------------
         public void AddSample(Sample point)
         {
+            Sample pointSI = point;   // kept in SI: SetDisplayMode converts the samples again
             point.Load = _units.ForceFromSI(point.Load);
             point.Displacement = _units.DisplacementFromSI(point.Displacement);
             switch (_displayMode)
@@ -181,7 +182,7 @@ namespace BRAMEDEX
                     _loadLine.AddPoint(point.Displacement, point.Load);
                     break;
             }
-            _samples.Add(point);
+            _samples.Add(pointSI);
         }
 
         public void AddSample(Sample point, int index)
@@ -223,7 +224,7 @@ namespace BRAMEDEX
             Boolean isDSUTest = false;
             Boolean connected = MainForm.Instance.IsConnected();
             
-            String firstLine = fileLines != null ? fileLines[0].ToLower() : "";
+            String firstLine = (fileLines != null && fileLines.Count > 0) ? fileLines[0].ToLower() : "";
             Boolean isValid = false;
 
             if (connected)
@@ -387,7 +388,7 @@ namespace BRAMEDEX
 
             Boolean connected = MainForm.Instance.IsConnected();
 
-            String firstLine = fileLines != null ? fileLines[0].ToLower() : "";
+            String firstLine = (fileLines != null && fileLines.Count > 0) ? fileLines[0].ToLower() : "";
 
             Boolean isValid = false;
             Boolean isDSUTest = false;

@@ -43,12 +43,14 @@ namespace BRAMEDEX {
 
 					if(dlg.ShowDialog() == DialogResult.OK)
 						csvPathName = dlg.FileName;
+					dlg.Dispose();
 				} else {
 					// Folder mode ignores initialPath and returns a folder, not a file.
 					FolderBrowserDialog dlgOpenFolder = new FolderBrowserDialog();
                     dlgOpenFolder.ShowNewFolderButton = true;
 					if(dlgOpenFolder.ShowDialog() == DialogResult.OK)
 						csvPathName = dlgOpenFolder.SelectedPath;
+					dlgOpenFolder.Dispose();
 				}
 			} catch {}
 

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -136,6 +138,17 @@ namespace BRAMEDEX.Tests
                     Assert.Equal("Time (s)", frame1.Chart.XAxis.Title.Text);
                     loadVsTime.Checked = false;
                     Assert.Equal("Displacement (mm)", frame1.Chart.XAxis.Title.Text);
+
+                    // A result file in lbf: its samples are converted once, whichever way it is shown.
+                    string file = Path.Combine(Ui.NewFolder(), "F1-100000.CSV");
+                    File.WriteAllLines(file, new[] { "Test Type,MARSHALL", "Units,1" }.Concat(Enumerable.Repeat("Key,v", 13))
+                        .Concat(new[] { "Control value,Displacement (mm),Load (kN)", "0.1,0.5,2" }));
+                    Ui.Answers.Enqueue(file);
+                    s.ClickResults("btnBrowseResultFile");
+                    ZedGraph.IPointList results = Ui.Field<TestResults>(s.Results, "_resultsDisplay").Chart.CurveList[0].Points;
+                    Assert.Equal(449.618, results[0].Y, 3);
+                    Ui.Field<CheckBox>(s.Results, "chkLoadAgainstTimeResults").Checked = true;
+                    Assert.Equal(449.618, results[0].Y, 3);
                 }
             });
         }

@@ -53,6 +53,11 @@ namespace BRAMEDEX.Tests
                     Assert.Matches(@"^F1-\d{6}\.CSV$", s.Node("TESTS", Today).Nodes[0].Text);
                     s.Select(s.Node("TESTS", Today).Nodes[0]);
                     Assert.True(Enabled(s, "btnOpenFile"));
+
+                    Ui.Click(s.Form, "btnConnect");   // the tree is emptied
+                    s.Form.Machine = new DeviceDSU(new ScriptedComms());   // its day folders cannot be read
+                    s.Results.PopulateResultsView();
+                    Assert.Empty(s.Tree.Nodes);
                 }
             });
         }
