@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 using static BRAMEDEX.TeldeNo;
 
@@ -135,7 +136,7 @@ namespace BRAMEDEX.Tests
         }
 
         [Fact]
-        public void TransfersCutOffOrNotWrittenFail()
+        public async Task TransfersCutOffOrNotWrittenFail()
         {
             ScriptedComms comms = new ScriptedComms();
             DeviceADR adr = new DeviceADR(Device.BRAMEDEXProduct.ADRAuto, comms);
@@ -143,7 +144,9 @@ namespace BRAMEDEX.Tests
             comms.Reply("R_FILE PRINT_BUFFER", "Ref,R1", "S/N,1");   // no EOF: the link goes quiet
             Assert.False(adr.ReadFile("PRINT_BUFFER", out lines));
             comms.Reply("R_DEBUG", "log line 1", "log line 2");      // no closing empty line
-            Assert.True(System.Threading.Tasks.Task.Run(() => Assert.False(adr.ReadDebugFile(out lines))).Wait(5000));
+            Task<bool> debugRead = Task.Run(() => adr.ReadDebugFile(out lines));
+            Assert.Same(debugRead, await Task.WhenAny(debugRead, Task.Delay(5000)));
+            Assert.False(await debugRead);
 
             string notAFolder = Path.Combine(Ui.NewFolder(), "file");
             File.WriteAllText(notAFolder, "");
