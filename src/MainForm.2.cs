@@ -1064,6 +1064,7 @@ namespace BRAMEDEX
                         this.MessageBoxShowError("Error uploading debug log:\n" + e.Message,"Upload Error");
                     }
                 }
+                dlgFile.Dispose();
             }
         }
 

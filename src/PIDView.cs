@@ -241,6 +241,7 @@ namespace BRAMEDEX {
 				// A trailing backslash is appended so file names can be concatenated directly.
 				_mainForm.PIDResultsPath = folderBrowserDialog.SelectedPath + "\\";
 			}
+			folderBrowserDialog.Dispose();
 		}
 		/// <summary>
 		/// Writes the run on the chart as a CSV file in the PID results folder, in the layout

@@ -224,6 +224,7 @@ namespace BRAMEDEX
             {
                 MainForm.Instance.TestResultsPath = folderDialog.SelectedPath + "\\";
             }
+            folderDialog.Dispose();
         }
 
         public string PrintResults(string resultFile)
@@ -753,6 +754,7 @@ namespace BRAMEDEX
             {
                 DisplayTestResults(dialog.FileName);
             }
+            dialog.Dispose();
         }
 
         private void SaveResultItem()
