@@ -2,7 +2,7 @@ namespace BRAMEDEX {
         /// <summary>
         /// MAX_FRAMES matches the two members of Frame.
         /// </summary>
-        public class TeldeNo {
+        public class BRAMEDEXDefinitions {
                 // Constant
         public const int MAX_FRAMES = 2;
 		public const int MAX_SENSORS = 4;

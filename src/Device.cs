@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
-using static BRAMEDEX.TeldeNo;
+using static BRAMEDEX.BRAMEDEXDefinitions;
 
 namespace BRAMEDEX
 {

@@ -190,25 +190,25 @@ namespace BRAMEDEX
 		}
 
 
-		public override bool StartTest(TeldeNo.Frame frame, ref string errorMsg)
+		public override bool StartTest(BRAMEDEXDefinitions.Frame frame, ref string errorMsg)
 		{
 			// The frame is sent as its integer value.
 			string cmd = "W_START " + ((int)frame).ToString("d");
 			return SendCommand(cmd, out errorMsg);
 		}
 
-		public override bool StopTest(TeldeNo.Frame frame, ref string errorMsg)
+		public override bool StopTest(BRAMEDEXDefinitions.Frame frame, ref string errorMsg)
 		{
 			string cmd = "W_STOP " + ((int)frame).ToString("d");
 			return SendCommand(cmd, out errorMsg);
 		}
 
-		public override bool IsMarshallTest(TeldeNo.Frame frame)
+		public override bool IsMarshallTest(BRAMEDEXDefinitions.Frame frame)
 		{
 			return false;
 		}
 
-		public override bool IsUnassignedTest(TeldeNo.Frame frame)
+		public override bool IsUnassignedTest(BRAMEDEXDefinitions.Frame frame)
 		{
 			return false;
 		}
@@ -340,7 +340,7 @@ namespace BRAMEDEX
 			return success;
 		}
 
-		public override int ReadData(TeldeNo.Frame frame, int start, ref float[] dataPoints)
+		public override int ReadData(BRAMEDEXDefinitions.Frame frame, int start, ref float[] dataPoints)
 		{
 			int result = -1;
 			// The lock keeps the R_DATA command and the raw block read that follows it together,
@@ -1057,17 +1057,17 @@ namespace BRAMEDEX
 		}
 
 
-		public override string GetFrameType(TeldeNo.Frame frame)
+		public override string GetFrameType(BRAMEDEXDefinitions.Frame frame)
 		{
 			return "";
 		}
 
-		public override String GetTestType(TeldeNo.Frame frame)
+		public override String GetTestType(BRAMEDEXDefinitions.Frame frame)
 		{
 			return "";
 		}
 
-		public override String GetTestStd(TeldeNo.Frame frame)
+		public override String GetTestStd(BRAMEDEXDefinitions.Frame frame)
 		{
 			return "";
 		}

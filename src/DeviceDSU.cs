@@ -86,7 +86,7 @@ namespace BRAMEDEX
     }
 
     // --------------------------------------------------------------
-    public override string GetFrameType(TeldeNo.Frame frame)
+    public override string GetFrameType(BRAMEDEXDefinitions.Frame frame)
     {
       // FrameTestInfo is filled by ReadTestInfo, so that must run first.
       int typeIndex = FrameTestInfo[(int)frame].FrameSize;
@@ -96,7 +96,7 @@ namespace BRAMEDEX
 
     // --------------------------------------------------------------
     // Returns frame's applied test type
-    public override string GetTestType(TeldeNo.Frame frame)
+    public override string GetTestType(BRAMEDEXDefinitions.Frame frame)
     {
       int testType = FrameTestInfo[(int)frame].TestType;
       if (testType >= _testTypes.Length) return "Undefined";
@@ -106,7 +106,7 @@ namespace BRAMEDEX
     // --------------------------------------------------------------
     // Returns frame's applied test standards
 
-    public override string GetTestStd(TeldeNo.Frame frame)
+    public override string GetTestStd(BRAMEDEXDefinitions.Frame frame)
     {
       int testStd = FrameTestInfo[(int)frame].TestStd;
       if (testStd >= _testStds.Length) return "Undefined";
@@ -115,14 +115,14 @@ namespace BRAMEDEX
 
     // --------------------------------------------------------------
     // Returns true if test type is "Unassigned"
-    public override bool IsUnassignedTest(TeldeNo.Frame frame)
+    public override bool IsUnassignedTest(BRAMEDEXDefinitions.Frame frame)
     {
       return (FrameTestInfo[(int)frame].TestType == (int)TestType.UNASSIGNED);
     }
 
     // --------------------------------------------------------------
     // Returns true if test type is "Marshall"
-    public override bool IsMarshallTest(TeldeNo.Frame frame)
+    public override bool IsMarshallTest(BRAMEDEXDefinitions.Frame frame)
     {
       return (FrameTestInfo[(int)frame].TestType == (int)TestType.MARSHALL);
     }
@@ -258,7 +258,7 @@ namespace BRAMEDEX
     }
 
     // --------------------------------------------------------------
-    public override int ReadData(TeldeNo.Frame frame, int start, ref float[] dataPoints)
+    public override int ReadData(BRAMEDEXDefinitions.Frame frame, int start, ref float[] dataPoints)
     {
       int n = -1;
       // The command and its binary block reply are held under one lock so that no other command

@@ -28,7 +28,7 @@ namespace BRAMEDEX
 			this.lblReadoutCh3 = new System.Windows.Forms.Label();
 			this.lblReadoutCh4 = new System.Windows.Forms.Label();
 			this.statusUpdateTimer = new System.Windows.Forms.Timer(this.components);
-			this.list = new System.Windows.Forms.TabControl();
+			this.tabFrames = new System.Windows.Forms.TabControl();
 			this.tabPageFrame2 = new System.Windows.Forms.TabPage();
 			this.zedGraphFrame2 = new ZedGraph.ZedGraphControl();
 			this.pnlPID = new System.Windows.Forms.Panel();
@@ -139,7 +139,7 @@ namespace BRAMEDEX
 			this.numValveOffsetScaler = new System.Windows.Forms.NumericUpDown();
 			this.label46 = new System.Windows.Forms.Label();
 			this.label44 = new System.Windows.Forms.Label();
-			this.btnReadValveBaseOffset = new System.Windows.Forms.Button();
+			this.btnReadValveOffset = new System.Windows.Forms.Button();
 			this.btnWriteValveOffset = new System.Windows.Forms.Button();
 			this.btnLoadPID = new System.Windows.Forms.Button();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
@@ -224,7 +224,7 @@ namespace BRAMEDEX
 			this.chkLoadAgainstTime1 = new System.Windows.Forms.CheckBox();
 			this.pacebar1 = new Pacebar();
 			this.tabPageFrame1 = new System.Windows.Forms.TabPage();
-			this.list.SuspendLayout();
+			this.tabFrames.SuspendLayout();
 			this.tabPageFrame2.SuspendLayout();
 			this.pnlPID.SuspendLayout();
 			this.pnlDSUFrame2.SuspendLayout();
@@ -348,22 +348,22 @@ namespace BRAMEDEX
 			this.statusUpdateTimer.Interval = 250;
 			this.statusUpdateTimer.Tick += new System.EventHandler(this.statusUpdateTimer_Tick);
 			// 
-			// list
+			// tabFrames
 			// 
-			this.list.Controls.Add(this.tabPageFrame1);
-			this.list.Controls.Add(this.tabPageFrame2);
-			this.list.Controls.Add(this.tabHistory);
-			this.list.Controls.Add(this.tabPageDiagnostics);
-			this.list.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.list.Location = new System.Drawing.Point(217, 24);
-			this.list.Multiline = true;
-			this.list.Name = "list";
-			this.list.RightToLeft = System.Windows.Forms.RightToLeft.No;
-			this.list.RightToLeftLayout = true;
-			this.list.SelectedIndex = 0;
-			this.list.Size = new System.Drawing.Size(1018, 645);
-			this.list.TabIndex = 7;
-			this.list.SelectedIndexChanged += new System.EventHandler(this.tabFrames_SelectedIndexChanged);
+			this.tabFrames.Controls.Add(this.tabPageFrame1);
+			this.tabFrames.Controls.Add(this.tabPageFrame2);
+			this.tabFrames.Controls.Add(this.tabHistory);
+			this.tabFrames.Controls.Add(this.tabPageDiagnostics);
+			this.tabFrames.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.tabFrames.Location = new System.Drawing.Point(217, 24);
+			this.tabFrames.Multiline = true;
+			this.tabFrames.Name = "tabFrames";
+			this.tabFrames.RightToLeft = System.Windows.Forms.RightToLeft.No;
+			this.tabFrames.RightToLeftLayout = true;
+			this.tabFrames.SelectedIndex = 0;
+			this.tabFrames.Size = new System.Drawing.Size(1018, 645);
+			this.tabFrames.TabIndex = 7;
+			this.tabFrames.SelectedIndexChanged += new System.EventHandler(this.tabFrames_SelectedIndexChanged);
 			// 
 			// tabPageFrame2
 			// 
@@ -1535,7 +1535,7 @@ namespace BRAMEDEX
 			this.groupBox6.Controls.Add(this.numValveOffsetScaler);
 			this.groupBox6.Controls.Add(this.label46);
 			this.groupBox6.Controls.Add(this.label44);
-			this.groupBox6.Controls.Add(this.btnReadValveBaseOffset);
+			this.groupBox6.Controls.Add(this.btnReadValveOffset);
 			this.groupBox6.Controls.Add(this.btnWriteValveOffset);
 			this.groupBox6.Location = new System.Drawing.Point(19, 377);
 			this.groupBox6.Name = "groupBox6";
@@ -1612,15 +1612,15 @@ namespace BRAMEDEX
 			this.label44.Text = "Pace rate scaler";
 			this.label44.Click += new System.EventHandler(this.lblUpdateStats_Click);
 			// 
-			// btnReadValveBaseOffset
+			// btnReadValveOffset
 			// 
-			this.btnReadValveBaseOffset.Location = new System.Drawing.Point(298, 20);
-			this.btnReadValveBaseOffset.Name = "btnReadValveBaseOffset";
-			this.btnReadValveBaseOffset.Size = new System.Drawing.Size(60, 23);
-			this.btnReadValveBaseOffset.TabIndex = 11;
-			this.btnReadValveBaseOffset.Text = "Read";
-			this.btnReadValveBaseOffset.UseVisualStyleBackColor = true;
-			this.btnReadValveBaseOffset.Click += new System.EventHandler(this.btnReadValveOffset_Click);
+			this.btnReadValveOffset.Location = new System.Drawing.Point(298, 20);
+			this.btnReadValveOffset.Name = "btnReadValveOffset";
+			this.btnReadValveOffset.Size = new System.Drawing.Size(60, 23);
+			this.btnReadValveOffset.TabIndex = 11;
+			this.btnReadValveOffset.Text = "Read";
+			this.btnReadValveOffset.UseVisualStyleBackColor = true;
+			this.btnReadValveOffset.Click += new System.EventHandler(this.btnReadValveOffset_Click);
 			// 
 			// btnWriteValveOffset
 			// 
@@ -2589,7 +2589,7 @@ namespace BRAMEDEX
 			this.Controls.Add(this.lblReadoutCh2);
 			this.Controls.Add(this.lblReadoutCh1);
 			this.Controls.Add(this.pictureBox1);
-			this.Controls.Add(this.list);
+			this.Controls.Add(this.tabFrames);
 			this.Controls.Add(this.lblTitleCh4);
 			this.Controls.Add(this.lblTitleCh3);
 			this.Controls.Add(this.lblTitleCh2);
@@ -2606,7 +2606,7 @@ namespace BRAMEDEX
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
 			this.Load += new System.EventHandler(this.MainForm_Load);
 			this.Shown += new System.EventHandler(this.MainForm_Shown);
-			this.list.ResumeLayout(false);
+			this.tabFrames.ResumeLayout(false);
 			this.tabPageFrame2.ResumeLayout(false);
 			this.pnlPID.ResumeLayout(false);
 			this.pnlPID.PerformLayout();

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Threading;
 using System.Text;
 using System.ComponentModel;
-using static BRAMEDEX.TeldeNo;
+using static BRAMEDEX.BRAMEDEXDefinitions;
 
 
 namespace BRAMEDEX
@@ -225,13 +225,13 @@ namespace BRAMEDEX
 
 		private void btnStartTest1_Click (object sender, EventArgs e)
 		{
-			ToggleTestState(TeldeNo.Frame.Number_1);
+			ToggleTestState(BRAMEDEXDefinitions.Frame.Number_1);
 			// Only frame 1 stops auto testing, because the auto test cycle drives frame 1 alone.
 			StopAutoTest();
 		}
 		private void btnStartTest2_Click (object sender, EventArgs e)
 		{
-			ToggleTestState(TeldeNo.Frame.Number_2);
+			ToggleTestState(BRAMEDEXDefinitions.Frame.Number_2);
 		}
 		//-----------------------------------------------------------------------
 
@@ -279,7 +279,7 @@ namespace BRAMEDEX
 					pidControls[loopPids, 3] = (NumericUpDown) Controls.Find(String.Format("numPIDkd{0}", loopPids + 1), true)[0];
 				}
 			}
-			if (_isDiagnosticMode == false) list.TabPages.Remove(tabPageDiagnostics);
+			if (_isDiagnosticMode == false) tabFrames.TabPages.Remove(tabPageDiagnostics);
 
 			InitialiseForm();
 
@@ -351,7 +351,7 @@ namespace BRAMEDEX
 		{
 			// PID parameters can be edited only on the frame 2 tab and only when PID display is
 			// on.
-			grpPIDParams.Enabled = (list.SelectedTab == tabPageFrame2 && _isShowPID == true) ? true : false;
+			grpPIDParams.Enabled = (tabFrames.SelectedTab == tabPageFrame2 && _isShowPID == true) ? true : false;
 		}
 
 		private void btnLoadFrameDataFromSDCard_Click (object sender, EventArgs e)
@@ -411,7 +411,7 @@ namespace BRAMEDEX
 		{
 			// The valve offset shown is frame 1's test pace rate scaled by the scaler value, as a
 			// percentage. Example: rate 2.5 with scaler 1.2 shows "3.00%".
-			lblValveOffset.Text = (((DeviceADR)Machine).GetTestPaceRate(TeldeNo.Frame.Number_1) * (float) numValveOffsetScaler.Value).ToString("0.00") + "%";
+			lblValveOffset.Text = (((DeviceADR)Machine).GetTestPaceRate(BRAMEDEXDefinitions.Frame.Number_1) * (float) numValveOffsetScaler.Value).ToString("0.00") + "%";
 		}
 
 		private void btnDFUMode_Click (object sender, EventArgs e)
@@ -438,7 +438,7 @@ namespace BRAMEDEX
 				{
 					// Starting or stopping frame 1 moves to the next phase; a false result
 					// disables the timer, which ends the auto test cycle.
-					autoTestTimer.Enabled = ToggleTestState(TeldeNo.Frame.Number_1);
+					autoTestTimer.Enabled = ToggleTestState(BRAMEDEXDefinitions.Frame.Number_1);
 				}
 				if (autoTestTimer.Enabled)
 				{

@@ -7,7 +7,7 @@ using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
 
-using static BRAMEDEX.TeldeNo;
+using static BRAMEDEX.BRAMEDEXDefinitions;
 using ZedGraph;
 
 namespace BRAMEDEX
@@ -328,7 +328,7 @@ namespace BRAMEDEX
                 _updateInterval = (float)statusUpdateTimer.Interval / 1000;
 
                 // Update watchdog stats if required
-                if(this.list.SelectedTab == this.tabPageDiagnostics && chkAutoWatchdogStats.Checked && (Environment.TickCount - _ticksUpdateWDStats > 1000)) {
+                if(this.tabFrames.SelectedTab == this.tabPageDiagnostics && chkAutoWatchdogStats.Checked && (Environment.TickCount - _ticksUpdateWDStats > 1000)) {
                     RefreshWatchdogStats();
                     _ticksUpdateWDStats = Environment.TickCount;
                 }
@@ -381,7 +381,7 @@ namespace BRAMEDEX
                 // Check if samples should be imported for a test in progress
                 for(int i=0;i<Machine.MaxFrames;i++) {
                     // A test frame is considered unassigned if test is 'None' or set to 'ADR'. ADR determines test type via the barcode reader
-                    bool isFrameAssigned = !Machine.IsUnassignedTest((TeldeNo.Frame)i);
+                    bool isFrameAssigned = !Machine.IsUnassignedTest((BRAMEDEXDefinitions.Frame)i);
 
                     // Check to see if the status or spec information has changed
                     if(isFrameAssigned || initialUpdate) { 
@@ -1079,12 +1079,12 @@ namespace BRAMEDEX
                 StopAutoTest();
                 // Stopping automatic testing also stops a test that is still running on frame 1.
                 if(_frameStatus[0].IsRunning) {
-                    ToggleTestState(TeldeNo.Frame.Number_1);
+                    ToggleTestState(BRAMEDEXDefinitions.Frame.Number_1);
                 }
             } else {
                 // If random intervals are selected, validate min/max intervals before the first test starts
                 if(!chkAutoTestRandom.Checked || (numAutoTestRunMin.Value < numAutoTestRunMax.Value && numAutoTestDwellMin.Value < numAutoTestDwellMax.Value)) {
-                    if(ToggleTestState(TeldeNo.Frame.Number_1)) {
+                    if(ToggleTestState(BRAMEDEXDefinitions.Frame.Number_1)) {
                         btnAutoTest.Text = "Stop";
                         lblAutoTestCountDown.Visible = true;
                         lblAutoTestCycles.Visible = true;

@@ -5,7 +5,7 @@ using System.Threading;
 using System.ComponentModel;
 using System.Linq;
 using ZedGraph;
-using static BRAMEDEX.TeldeNo;
+using static BRAMEDEX.BRAMEDEXDefinitions;
 
 namespace BRAMEDEX
 {
@@ -133,7 +133,7 @@ namespace BRAMEDEX
 		private System.Windows.Forms.Label lblReadoutCh3;
 		private System.Windows.Forms.Label lblReadoutCh4;
 		private System.Windows.Forms.Timer statusUpdateTimer;
-		private TabControl list;
+		private TabControl tabFrames;
 		private TabPage tabPageFrame2;
 		private ZedGraphControl zedGraphFrame2;
 		private Button btnConnect;
@@ -220,7 +220,7 @@ namespace BRAMEDEX
 		private System.Windows.Forms.Label label47;
 		private System.Windows.Forms.Label label46;
 		private System.Windows.Forms.Label label44;
-		private Button btnReadValveBaseOffset;
+		private Button btnReadValveOffset;
 		private Button btnWriteValveOffset;
 		private Button btnPIDCopyRow1;
 		private Button btnDFUMode;
@@ -586,9 +586,9 @@ namespace BRAMEDEX
 			InitialiseDisplays();
 
 			// the second tab holds DSU frame 2 or the PID chart; ShowPIDStats(false) removes it
-			if (list.TabPages[1] != tabPageFrame2)
+			if (tabFrames.TabPages[1] != tabPageFrame2)
 			{
-				list.TabPages.Insert(1, tabPageFrame2);
+				tabFrames.TabPages.Insert(1, tabPageFrame2);
 			}
 
 			switch (Machine.Type)
@@ -646,7 +646,7 @@ namespace BRAMEDEX
 			else
 			{
 				// remove the tabpage
-				list.TabPages.Remove(tabPageFrame2);
+				tabFrames.TabPages.Remove(tabPageFrame2);
 
 				// revert to frame data title
 				tabPageFrame1.Text = "Frame Data";

@@ -79,7 +79,7 @@ namespace BRAMEDEX.Tests
                     Ui.Click(s.Form, "btnStartTest1");
                     Assert.True(Ui.WaitUntil(() => s.Points(0) > 3 && s.Text("lblADRDiagnostic") == "E" && s.Text("lblReadoutCh1") != "0.00kN"), s.Points(0) + " " + s.Text("lblADRDiagnostic") + " " + s.Text("lblReadoutCh1"));
                     Assert.Equal("Test in progress", s.Text("lblFrameStatus1"));
-                    s.Control<TabControl>("list").SelectedTab = s.Control<TabPage>("tabPageFrame2");   // the PID tab
+                    s.Control<TabControl>("tabFrames").SelectedTab = s.Control<TabPage>("tabPageFrame2");   // the PID tab
                     Ui.Click(s.Form, "btnStartTest1a");
                     Assert.True(Ui.WaitUntil(() => s.Text("lblFrameStatus1") == "Stopped by remote user"), "stop " + s.Text("lblFrameStatus1"));
                     Assert.Empty(Ui.Shown);
@@ -87,7 +87,7 @@ namespace BRAMEDEX.Tests
                 using (Session s = new Session("DSU", "/PID"))   // frame 2 comes back from the PID layout
                 {
                     Assert.True(s.Connect());
-                    s.Control<TabControl>("list").SelectedTab = s.Control<TabPage>("tabPageFrame2");
+                    s.Control<TabControl>("tabFrames").SelectedTab = s.Control<TabPage>("tabPageFrame2");
                     Ui.Click(s.Form, "btnStartTest2");
                     Assert.True(Ui.WaitUntil(() => s.Points(1) > 5), "dsu " + s.Points(1));
                     Assert.StartsWith("0.", s.Text("lblReadoutCh4"));   // frame 2 displacement, mm

@@ -17,7 +17,7 @@ namespace BRAMEDEX.Tests
 
         private static void ClickOn(Session s, string tab, string button)
         {
-            s.Control<TabControl>("list").SelectedTab = s.Control<TabPage>(tab);
+            s.Control<TabControl>("tabFrames").SelectedTab = s.Control<TabPage>(tab);
             Ui.Click(s.Form, button);
         }
 
@@ -37,7 +37,7 @@ namespace BRAMEDEX.Tests
                     {
                         Assert.True(s.Connect());
                         ZedGraph.GraphPane pid = Ui.Field<TestResults[]>(s.Form, "_results")[1].Chart;
-                        Assert.Contains(s.Control<TabPage>("tabPageFrame2"), s.Control<TabControl>("list").TabPages.Cast<TabPage>());
+                        Assert.Contains(s.Control<TabPage>("tabPageFrame2"), s.Control<TabControl>("tabFrames").TabPages.Cast<TabPage>());
                         Assert.Equal("PID", s.Control<TabPage>("tabPageFrame2").Text);
                         s.RunMachineTest();
                         int points = pid.CurveList["Setpoint"].Points.Count;
@@ -123,7 +123,7 @@ namespace BRAMEDEX.Tests
 
                     Set(s, "numValveOffsetScaler", 1m);
                     Set(s, "numTareDelay", 1m);
-                    Ui.Click(s.Form, "btnReadValveBaseOffset");
+                    Ui.Click(s.Form, "btnReadValveOffset");
                     Ui.Click(s.Form, "btnReadTareDelay");
                     Assert.Equal(3m, Num(s, "numValveOffsetScaler"));
                     Assert.Equal(1.2m, Num(s, "numValveOffsetTimeout"));
@@ -169,7 +169,7 @@ namespace BRAMEDEX.Tests
                 using (Session s = new Session("ADR-Auto", "/DIAG"))
                 {
                     Assert.True(s.Connect());
-                    s.Control<TabControl>("list").SelectedTab = s.Control<TabPage>("tabPageDiagnostics");
+                    s.Control<TabControl>("tabFrames").SelectedTab = s.Control<TabPage>("tabPageDiagnostics");
                     Assert.True(Ui.WaitUntil(() => s.Text("txtWatchdogStats").Contains("Storage")));   // Auto
                     s.Check("chkAutoWatchdogStats", false);
                     s.Check("chkAutoWatchdogStats", true);

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
-using static BRAMEDEX.TeldeNo;
+using static BRAMEDEX.BRAMEDEXDefinitions;
 
 namespace BRAMEDEX.Tests
 {

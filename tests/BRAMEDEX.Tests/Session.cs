@@ -60,7 +60,7 @@ namespace BRAMEDEX.Tests
         /// writes a result file; returns once the frame is idle again.</summary>
         public void RunMachineTest()
         {
-            Control<TabControl>("list").SelectedIndex = 0;
+            Control<TabControl>("tabFrames").SelectedIndex = 0;
             Ui.Click(Form, "btnStartTest1");
             if (!Ui.WaitUntil(() => Points(0) > 12)) throw new TimeoutException("no samples");
             Ui.Click(Form, "btnStartTest1");
@@ -75,7 +75,7 @@ namespace BRAMEDEX.Tests
         /// <summary>The tree node at the given path of node texts, expanding on the way as a user would.</summary>
         public TreeNode Node(params string[] path)
         {
-            Control<TabControl>("list").SelectedTab = Control<TabPage>("tabHistory");
+            Control<TabControl>("tabFrames").SelectedTab = Control<TabPage>("tabHistory");
             TreeNodeCollection nodes = Tree.Nodes;
             TreeNode node = null;
             foreach (string text in path)
@@ -90,7 +90,7 @@ namespace BRAMEDEX.Tests
         /// <summary>A click on one of the Test Results tab's buttons.</summary>
         public void ClickResults(string button)
         {
-            Control<TabControl>("list").SelectedTab = Control<TabPage>("tabHistory");
+            Control<TabControl>("tabFrames").SelectedTab = Control<TabPage>("tabHistory");
             Ui.Click(Results, button);
         }
 

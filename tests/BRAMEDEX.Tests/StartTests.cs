@@ -19,7 +19,7 @@ namespace BRAMEDEX.Tests
                 Assert.False(form.IsConnected());
                 Assert.Equal("Connect", Ui.Field<Button>(form, "btnConnect").Text);
                 Assert.Equal("Disconnected", Ui.Field<Label>(form, "lblFrameStatus1").Text);
-                TabControl tabs = Ui.Field<TabControl>(form, "list");
+                TabControl tabs = Ui.Field<TabControl>(form, "tabFrames");
                 Assert.Equal(new[] { "Frame 1", "Frame 2", "Test Results" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
                 Assert.Empty(Ui.Shown);
             });
