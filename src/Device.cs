@@ -186,7 +186,7 @@ namespace BRAMEDEX
         /// <summary>
         /// Test information accessed by test frame number. Set by ReadTestInfo().
         /// </summary>
-        protected TestInfo[] FrameTestInfo = new TestInfo[2];
+        protected TestInfo[] FrameTestInfo = new TestInfo[MAX_FRAMES];
 
         /// <summary>
         /// Status of a test frame.
@@ -288,9 +288,8 @@ namespace BRAMEDEX
         {
             // The reads short-circuit in this order. The first failure stops the rest, so later
             // properties keep their old values.
-            bool result = ReadFirmwareVersion() && ReadSerialNumber() && ReadUnits() && ReadScaling() && 
+            return ReadFirmwareVersion() && ReadSerialNumber() && ReadUnits() && ReadScaling() && 
                             ReadTestInfo() && ReadActiveTestFolder();
-            return result;
         }
 
         protected bool ReadUnits()
@@ -480,7 +479,6 @@ namespace BRAMEDEX
 
                 if (SendCommand(cmd, out reply))
                 {
-                    string temp;
                     List<string> fileLines = new List<string>();
 
                     // Besides null, "" and "END", the literal text "null" from the device also
@@ -494,8 +492,7 @@ namespace BRAMEDEX
                         {
                             try
                             {
-                                temp = Path.GetFileName(reply);
-                                fileLines.Add(temp);
+                                fileLines.Add(Path.GetFileName(reply));
                             }
                             catch { }
                         }

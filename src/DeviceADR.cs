@@ -133,26 +133,26 @@ namespace BRAMEDEX
         }
 
         public static StopReason STOP_NONE              = new StopReason(0, "Ready");
-        public static StopReason STOP_BREAK_DET         = new StopReason((byte)1, "Sample break detected");
-        public static StopReason STOP_AT_LIMIT          = new StopReason((byte)2, "Reached test limit");
-        public static StopReason STOP_MEM_FULL          = new StopReason((byte)3, "Data acquisition buffer is full");
-        public static StopReason STOP_OVERLOAD          = new StopReason((byte)4, "Force overload (frame limit)");
-        public static StopReason STOP_VALVE_FAULT       = new StopReason((byte)5, "A control valve fault occurred");
-        public static StopReason STOP_ABOVE_CLOSE_TH    = new StopReason((byte)6, "Load > close threshold prior to auto-tare");
-        public static StopReason STOP_ABOVE_TARE_LIM    = new StopReason((byte)7, "Load > tare limit prior to auto-tare");
-        public static StopReason STOP_SENSOR_READ_ERR   = new StopReason((byte)8, "A sensor read fault occurred");
-        public static StopReason STOP_SENSOR_LOW        = new StopReason((byte)9, "Low voltage sensor detected");
-        public static StopReason STOP_ESTOP             = new StopReason((byte)10, "E-Stop was pressed");
-        public static StopReason STOP_INTERLOCK         = new StopReason((byte)11, "Interlock activated");
-        public static StopReason STOP_SAFETY            = new StopReason((byte)12, "Safety input activated");
-        public static StopReason STOP_PROTECTION_FAULT  = new StopReason((byte)13, "An input protection fault has occurred");
-        public static StopReason STOP_INVALID_TEST      = new StopReason((byte)14, "Invalid test conditions");
-        public static StopReason STOP_PID_CONTROL_FAULT = new StopReason((byte)15, "A PID control fault has occurred");
-        public static StopReason STOP_USER_REMOTE       = new StopReason((byte)16, "Stopped by remote user");
-        public static StopReason STOP_USER              = new StopReason((byte)17, "Stopped by user");
-        public static StopReason STOP_HOLD_COMPLETE     = new StopReason((byte)18, "Hold complete");
-        public static StopReason STOP_BARCODE_ERROR     = new StopReason((byte)19, "Barcode read error or mismatch");
-        public static StopReason STOP_UNKNOWN           = new StopReason((byte)20, "Unknown reason");
+        public static StopReason STOP_BREAK_DET         = new StopReason(1, "Sample break detected");
+        public static StopReason STOP_AT_LIMIT          = new StopReason(2, "Reached test limit");
+        public static StopReason STOP_MEM_FULL          = new StopReason(3, "Data acquisition buffer is full");
+        public static StopReason STOP_OVERLOAD          = new StopReason(4, "Force overload (frame limit)");
+        public static StopReason STOP_VALVE_FAULT       = new StopReason(5, "A control valve fault occurred");
+        public static StopReason STOP_ABOVE_CLOSE_TH    = new StopReason(6, "Load > close threshold prior to auto-tare");
+        public static StopReason STOP_ABOVE_TARE_LIM    = new StopReason(7, "Load > tare limit prior to auto-tare");
+        public static StopReason STOP_SENSOR_READ_ERR   = new StopReason(8, "A sensor read fault occurred");
+        public static StopReason STOP_SENSOR_LOW        = new StopReason(9, "Low voltage sensor detected");
+        public static StopReason STOP_ESTOP             = new StopReason(10, "E-Stop was pressed");
+        public static StopReason STOP_INTERLOCK         = new StopReason(11, "Interlock activated");
+        public static StopReason STOP_SAFETY            = new StopReason(12, "Safety input activated");
+        public static StopReason STOP_PROTECTION_FAULT  = new StopReason(13, "An input protection fault has occurred");
+        public static StopReason STOP_INVALID_TEST      = new StopReason(14, "Invalid test conditions");
+        public static StopReason STOP_PID_CONTROL_FAULT = new StopReason(15, "A PID control fault has occurred");
+        public static StopReason STOP_USER_REMOTE       = new StopReason(16, "Stopped by remote user");
+        public static StopReason STOP_USER              = new StopReason(17, "Stopped by user");
+        public static StopReason STOP_HOLD_COMPLETE     = new StopReason(18, "Hold complete");
+        public static StopReason STOP_BARCODE_ERROR     = new StopReason(19, "Barcode read error or mismatch");
+        public static StopReason STOP_UNKNOWN           = new StopReason(20, "Unknown reason");
 
         /// <summary>
         /// The array index is the stop code sent by the machine, so the order must follow the codes

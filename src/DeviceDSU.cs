@@ -137,7 +137,7 @@ namespace BRAMEDEX
       bool ok = SendCommand("R_TESTINFO", out reply);
       // With fewer than 4 fields the reply is ignored but ok stays true, leaving FrameTestInfo
       // unchanged.
-      if (ok && (reply.Length >= 4))
+      if (ok && (reply.Length >= MaxSensors))
       {
         try
         {
@@ -235,7 +235,7 @@ namespace BRAMEDEX
       string[] reply;
       bool ok = SendCommand("R_SCALING", out reply);
       float[] scaling = null;
-      if (ok && (reply.Length >= 4))
+      if (ok && (reply.Length >= MaxSensors))
       {
         scaling = new float[MaxSensors];
         try

@@ -165,18 +165,15 @@ namespace BRAMEDEX {
     }
 
     public bool WriteInt(string strSubKey, int value) {
-      bool ok = WriteSingle(strSubKey, value);
-      return ok;
+      return WriteSingle(strSubKey, value);
     }
 
     public bool WriteUInt(string strSubKey, uint value) {
-      bool ok = WriteSingle(strSubKey, value);
-      return ok;
+      return WriteSingle(strSubKey, value);
     }
     public bool WriteBool(string strSubKey, bool value) {
       // Written as 1 or 0 so ReadBool can read it back through ReadUInt.
-      bool ok = WriteSingle(strSubKey, value ? 1 : 0);
-      return ok;
+      return WriteSingle(strSubKey, value ? 1 : 0);
     }
 
   }	// public class NVSettings

@@ -271,12 +271,12 @@ namespace BRAMEDEX
 				// Ten PID rows with four columns each: load, kp, ki and kd. Controls.Find(...)[0]
 				// throws if any named control is missing, so every numPID* control from 1 to 10
 				// must exist in PID mode, which /DIAG includes.
-				for (int loopPids = 0; loopPids < 10; loopPids++)
+				for (int loopPids = 0; loopPids < PIDRows; loopPids++)
 				{
-					pidControls[loopPids, 0] = (NumericUpDown) Controls.Find(String.Format("numPIDLoad{0}", loopPids + 1), true)[0];
-					pidControls[loopPids, 1] = (NumericUpDown) Controls.Find(String.Format("numPIDkp{0}", loopPids + 1), true)[0];
-					pidControls[loopPids, 2] = (NumericUpDown) Controls.Find(String.Format("numPIDki{0}", loopPids + 1), true)[0];
-					pidControls[loopPids, 3] = (NumericUpDown) Controls.Find(String.Format("numPIDkd{0}", loopPids + 1), true)[0];
+					pidControls[loopPids, numLoad] = (NumericUpDown) Controls.Find(String.Format("numPIDLoad{0}", loopPids + 1), true)[0];
+					pidControls[loopPids, numKp] = (NumericUpDown) Controls.Find(String.Format("numPIDkp{0}", loopPids + 1), true)[0];
+					pidControls[loopPids, numKi] = (NumericUpDown) Controls.Find(String.Format("numPIDki{0}", loopPids + 1), true)[0];
+					pidControls[loopPids, numKd] = (NumericUpDown) Controls.Find(String.Format("numPIDkd{0}", loopPids + 1), true)[0];
 				}
 			}
 			if (_isDiagnosticMode == false) tabFrames.TabPages.Remove(tabPageDiagnostics);

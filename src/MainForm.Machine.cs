@@ -170,7 +170,7 @@ namespace BRAMEDEX
             bool isDSU = (Machine.Type == Device.BRAMEDEXProduct.DSU);
             // Always two slots. A DSU fills both frames, while ADR uses only slot 0 with the ADR
             // subtype, so slot 1 stays null for ADR.
-            Device.FrameStatus[] newStatus = new Device.FrameStatus[2];
+            Device.FrameStatus[] newStatus = new Device.FrameStatus[MAX_FRAMES];
 
             if(isDSU) {
                 newStatus[0] = new Device.FrameStatus();
@@ -265,15 +265,15 @@ namespace BRAMEDEX
             // Status word bits used here: 0x20000 means barcode in use, 0x200000 means the initial
             // barcode has been read, 0x4 means auto-cycle, and 0x2 means testing. They are re-read
             // on every poll.
-            _usingBarcode = ((uint)_ADRFrameStatus.StatusWord & 0x20000u) != 0;
-            _waitingForInitialBarcode = (_usingBarcode && (((uint)_ADRFrameStatus.StatusWord & 0x200000u) == 0));
-            _autoCycleInProgress = (((uint)_ADRFrameStatus.StatusWord & 0x4u) != 0);
+            _usingBarcode = (_ADRFrameStatus.StatusWord & DeviceADR.FlagSt_UsingBarcodeScanner) != 0;
+            _waitingForInitialBarcode = (_usingBarcode && ((_ADRFrameStatus.StatusWord & 0x200000u) == 0));
+            _autoCycleInProgress = ((_ADRFrameStatus.StatusWord & DeviceADR.FlagSt_AutoCycle) != 0);
 
             // Has the error state changed
             if(_prevADRErrorWord != _ADRFrameStatus.ErrorWord) {
 
                 // Are we currently testing
-                bool isTesting = (((uint)_ADRFrameStatus.StatusWord & 0x2u) != 0);
+                bool isTesting = ((_ADRFrameStatus.StatusWord & DeviceADR.FlagSt_TestInProgress) != 0);
                 bool noErrors = (_ADRFrameStatus.ErrorWord == 0);
 
                 // If no errors automatically stop the test
@@ -312,7 +312,7 @@ namespace BRAMEDEX
             lblADRDiagnostic.Text = _ADRFrameStatus.DiagCode.ToString();
 
             // Update PID table stats
-            if(Machine.Type == Device.BRAMEDEXProduct.ADRAuto && _isPIDStatsMode && ((uint)_ADRFrameStatus.StatusWord & 0x2u) != 0 ) {
+            if(Machine.Type == Device.BRAMEDEXProduct.ADRAuto && _isPIDStatsMode && (_ADRFrameStatus.StatusWord & DeviceADR.FlagSt_TestInProgress) != 0 ) {
                 if(((DeviceADRAuto)Machine).ReadPIDStatus(ref _pidStatus)) {
                     if(!_autoCycleInProgress) {
                         // Run PID stats display
@@ -455,7 +455,7 @@ namespace BRAMEDEX
                 } else if(reloadFileList || _isUploadSuppressed) {
                     // Check if ADR upload is suppressed
                     if(isADR) {
-                        _isUploadSuppressed = (((uint)_ADRFrameStatus.StatusWord & 0x100000u) != 0);
+                        _isUploadSuppressed = ((_ADRFrameStatus.StatusWord & DeviceADR.FlagSt_UploadSuppressed) != 0);
                     }
 
                     // Refresh when DSU is uploaded OR when ADR is not suppressed
@@ -738,7 +738,7 @@ namespace BRAMEDEX
                                     string[] cols = line.Split(split,StringSplitOptions.RemoveEmptyEntries);
                                     // Each data line must have at least 4 columns. Fewer columns
                                     // throw, and the catch below reports it.
-                                    for(int i=0;i<4;i++) {
+                                    for(int i=0;i<PIDCols;i++) {
                                         values.Add(Convert.ToSingle(cols[i]));
                                     }
                                 }
@@ -748,7 +748,7 @@ namespace BRAMEDEX
                         // File valid, populate numeric updown controls
                         if(values.Count == numPIDCntls) {
                             for(int i=0;i<numPIDCntls;i++) {
-                                this.pidControls[i / 4,i % 4].Value = new Decimal(values[i]);
+                                this.pidControls[i / PIDCols,i % PIDCols].Value = new Decimal(values[i]);
                             }
 
                             // Load valve offset params if present
@@ -791,8 +791,8 @@ namespace BRAMEDEX
                         CSVFile.WriteLine(";Load,kp,ki,kd");
 
                         // Writes 10 rows of load, kp, ki and kd.
-                        for(int i=0;i<10;i++) {
-                            string line = String.Format("{0},{1},{2},{3}",this.pidControls[i,0].Value,this.pidControls[i,1].Value,this.pidControls[i,2].Value,this.pidControls[i,3].Value);
+                        for(int i=0;i<PIDRows;i++) {
+                            string line = String.Format("{0},{1},{2},{3}",this.pidControls[i,numLoad].Value,this.pidControls[i,numKp].Value,this.pidControls[i,numKi].Value,this.pidControls[i,numKd].Value);
                             CSVFile.WriteLine(line);
                         }
                         CSVFile.Close();
@@ -815,10 +815,10 @@ namespace BRAMEDEX
                 if(IsConnected()) {
                     bool okay = true;
 
-                    for(int i=0;i<10;i++) {
+                    for(int i=0;i<PIDRows;i++) {
                         // Stops at the first failed row. The write button is enabled only after
                         // all 10 rows have been read.
-                        if(!ReadPIDRow(i,this.pidControls[i,0],this.pidControls[i,1],this.pidControls[i,2],this.pidControls[i,3])) {
+                        if(!ReadPIDRow(i,this.pidControls[i,numLoad],this.pidControls[i,numKp],this.pidControls[i,numKi],this.pidControls[i,numKd])) {
                             okay = false;
                             break;
                         }
@@ -864,10 +864,10 @@ namespace BRAMEDEX
             if(_isDiagnosticMode && IsConnected()) {
                 bool okay = true;
 
-                for(int i=0;i<10;i++) {
+                for(int i=0;i<PIDRows;i++) {
                     // Stops at the first failed row, so earlier rows may already be written to the
                     // device.
-                    if(!WritePIDRow(i,this.pidControls[i,0],this.pidControls[i,1],this.pidControls[i,2],this.pidControls[i,3])) {
+                    if(!WritePIDRow(i,this.pidControls[i,numLoad],this.pidControls[i,numKp],this.pidControls[i,numKi],this.pidControls[i,numKd])) {
                         okay = false;
                         break;
                     }
@@ -905,8 +905,8 @@ namespace BRAMEDEX
         private string GetPIDStrings() {
             string pidStr = "";
 
-            for(int i=0;i<10;i++) {
-                pidStr += GetPIDRowString(this.pidControls[i,0],this.pidControls[i,1],this.pidControls[i,2],this.pidControls[i,3]);
+            for(int i=0;i<PIDRows;i++) {
+                pidStr += GetPIDRowString(this.pidControls[i,numLoad],this.pidControls[i,numKp],this.pidControls[i,numKi],this.pidControls[i,numKd]);
             }
             return pidStr;
         }

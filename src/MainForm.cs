@@ -117,8 +117,8 @@ namespace BRAMEDEX
 		private bool _usingBarcode;
 		private bool _waitingForInitialBarcode;
 
-		private bool[] _isRunning = new bool[2];
-		private bool[] _isIdleInterlock = new bool[2];
+		private bool[] _isRunning = new bool[MAX_FRAMES];
+		private bool[] _isIdleInterlock = new bool[MAX_FRAMES];
 		
 		const int InterlockActive = 10;
 
@@ -362,16 +362,16 @@ namespace BRAMEDEX
 				}
 
 				// Initialise private members
-				_results = new TestResults[2];
+				_results = new TestResults[MAX_FRAMES];
 				_currentUnits = new Units(Units.Setting.SI);
 
-				_sensorReadouts = new System.Windows.Forms.Label[4];
+				_sensorReadouts = new System.Windows.Forms.Label[MAX_SENSORS];
 				// Settings are loaded in the constructor, before InitialiseForm copies the stored
 				// host name into the text box.
 				_nvSettings = new NVSettings("Settings");
-				_frameControls = new FrameControls[2];
-				_frameStatus = new Device.FrameStatus[2];
-				_frameSamples = new FrameSamples[2];
+				_frameControls = new FrameControls[MAX_FRAMES];
+				_frameStatus = new Device.FrameStatus[MAX_FRAMES];
+				_frameSamples = new FrameSamples[MAX_FRAMES];
 
 				LoadSettings();
 			}
@@ -887,7 +887,7 @@ namespace BRAMEDEX
 			if (!isExit)
 			{
 				// Clear frame data
-				for (int i = 0; i < 2; i++)
+				for (int i = 0; i < MAX_FRAMES; i++)
 				{
 					// The loop always covers both frames, even when the machine type has only one,
 					// because both control sets are always set up.

@@ -42,7 +42,7 @@ namespace BRAMEDEX {
 			gx.FillRectangle(Brushes.Gainsboro, rect);
 			// For example, with a width of 200, FSD 20 and value 10, this gives round(10/20 × 100)
 			// = 50 px from the middle.
-			int marker = (int)Math.Round(((float)Value / _fsd) * rect.Width / 2);
+			int marker = (int)Math.Round((Value / _fsd) * rect.Width / 2);
 			int middle = rect.Width / 2;
 			if (Value < 0) {
 				// The negated marker keeps the rectangle width positive, so the bar extends left

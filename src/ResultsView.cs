@@ -771,8 +771,6 @@ namespace BRAMEDEX
         {
             if (MessageBox.Show(this, "WARNING: This will clear any partial or on-going test data.\n\nEnsure there are no tests running then press OK or cancel to quit.", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
             {
-                string deviceError = "";
-
                 // An empty path asks the device to clear all its data. After success the
                 // connection is toggled because the device must be power-cycled.
                 if (MainForm.Instance.Machine.DeleteData(""))
@@ -782,8 +780,7 @@ namespace BRAMEDEX
                 }
                 else
                 {
-                    deviceError = MainForm.Instance.Machine.GetLastError();
-                    MessageBox.Show(this, "An error has occurred while attemping to clear test data.\n\nThe device error response:\n" + deviceError, "Error clearing data", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, "An error has occurred while attemping to clear test data.\n\nThe device error response:\n" + MainForm.Instance.Machine.GetLastError(), "Error clearing data", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
         }

@@ -42,12 +42,11 @@ namespace BRAMEDEX {
 	    public float ForceFromSI(float forceSI){
 	        // The factors are applied in double and then narrowed to float, e.g. 1 kN gives 224.81
 	        // lbf (Imperial) or 101.97 kgf (Metric).
-	        var force = _units switch {
+	        return _units switch {
 	            Setting.Imperial => (float)(forceSI*224.80894387),
 	            Setting.Metric => (float)(forceSI*101.9716213),
 	            _ => forceSI,
 	        };
-	        return force;
 	    }
 
         /// <summary>
@@ -80,11 +79,10 @@ namespace BRAMEDEX {
 	    /// DisplacementLegend.
 	    /// </summary>
 	    public float DisplacementFromSI(float displacementSI) {
-	        var displacement = _units switch {
+	        return _units switch {
 	            Setting.Imperial => (float)(displacementSI*0.03937007874),
 	            _ => displacementSI,
 	        };
-	        return displacement;
 	    }
 
 
@@ -92,12 +90,11 @@ namespace BRAMEDEX {
          public float Print_DisplacementFromSI(float displacementSI){
              // On the printout Metric uses centimetres, e.g. 25 mm gives 2.5 cm. This must stay in
              // step with Print_DisplacementLegend.
-             var displacement = _units switch {
+             return _units switch {
                  Setting.Imperial => (float)(displacementSI*0.03937007874),
                  Setting.Metric => (float)(displacementSI/10.0),
                  _ => displacementSI,
              };
-            return displacement;
          }
 
         /// <summary>
