@@ -248,14 +248,14 @@ namespace BRAMEDEX
         public abstract float MinFirmwareVersion { get; }
         protected byte[] _rxBlock;
         protected float[] _sensorReadings; // latest values
-        protected ResultFileStats _statsFSLocal;
+        protected ResultFileStats _resultStatsLocal;
         protected ResultFileStats _resultStatsMachine;
         protected Error _error;
         public ResultFileStats ResultStatsLocal
         {
             get
             {
-                return _statsFSLocal;
+                return _resultStatsLocal;
             }
         }
 
@@ -391,13 +391,13 @@ namespace BRAMEDEX
                 // timeout afterwards.
                 if (SendCommand(cmd, out reply, 1000) && reply != null)
                 {
-                    List<FolderInfo> fileLines = new List<FolderInfo>();
+                    List<FolderInfo> dayFolders = new List<FolderInfo>();
                     char[] splits = { '-', '_' };
 
                     // The date style is worked out once, from the first reply line. An 8-character
                     // name with '-' at index 2, such as "03-15-24", is taken as US month-day-year.
                     // Otherwise the underscore style is assumed for every folder.
-                    if (fileLines.Count == 0 && reply != "")
+                    if (dayFolders.Count == 0 && reply != "")
                         isUS = (reply != null && reply.Length == 8 && reply[2] == '-'); // day folder
 
                     // The listing ends at an empty line, at "END", or when ReadLine returns null.
@@ -411,7 +411,7 @@ namespace BRAMEDEX
                         {
                             item.Name = reply;
                             item.Index = index++;
-                            fileLines.Add(item);
+                            dayFolders.Add(item);
                         }
                         reply = _commsIfc.ReadLine();
                     }
@@ -421,7 +421,7 @@ namespace BRAMEDEX
                         // Sorting goes by the parsed date, not by name, so "12-31-23" comes before
                         // "01-02-24". Names that fail to parse all become 1 Jan 2000 and sort
                         // together as the oldest.
-                        fileLines.Sort(delegate (FolderInfo x, FolderInfo y)
+                        dayFolders.Sort(delegate (FolderInfo x, FolderInfo y)
                         {
                             DateTime dx = DateFromString(x.Name, isUS);
                             DateTime dy = DateFromString(y.Name, isUS);
@@ -432,7 +432,7 @@ namespace BRAMEDEX
                                 return cmp;
                         });
                     }
-                    dirs = fileLines;
+                    dirs = dayFolders;
                     result = true;
                 }
                 else
@@ -700,14 +700,13 @@ namespace BRAMEDEX
                     string[] tokens = date.Split(isUS ? '-' : '_');
 
                     //U.S. format is MM-dd-yy.
-                    int day = isUS ? 0 : 1;
-                    int month = isUS ? 1 : 0;
+                    int monthIndex = isUS ? 0 : 1;
+                    int dayIndex = isUS ? 1 : 0;
 
-                    // The arguments go in DateTime's year, month, day order. The variable named
-                    // day holds the month's token index, and the variable named month holds the
-                    // day's. A bad part or a bad date leaves the default of 1 Jan 2000.
-                    result = new DateTime(2000 + Convert.ToInt32(tokens[2]), Convert.ToInt32(tokens[day]),
-                                          Convert.ToInt32(tokens[month]));
+                    // The arguments go in DateTime's year, month, day order. A bad part or a bad
+                    // date leaves the default of 1 Jan 2000.
+                    result = new DateTime(2000 + Convert.ToInt32(tokens[2]), Convert.ToInt32(tokens[monthIndex]),
+                                          Convert.ToInt32(tokens[dayIndex]));
                 }
                 catch { }
             }

@@ -554,10 +554,10 @@ namespace BRAMEDEX
                         if (!Directory.Exists(tfpath))
                         {
                             Directory.CreateDirectory(tfpath);
-                            _statsFSLocal.UpdateCount(ResultFileStats.CountType.TestFolders, tf);
+                            _resultStatsLocal.UpdateCount(ResultFileStats.CountType.TestFolders, tf);
                             // Local counts are compared with the machine's after every item
                             // created. Once they match, all loops stop without walking the rest.
-                            syncComplete = _statsFSLocal == _resultStatsMachine;
+                            syncComplete = _resultStatsLocal == _resultStatsMachine;
                             if (syncComplete) break;
                         }
 
@@ -580,8 +580,8 @@ namespace BRAMEDEX
                             if (!Directory.Exists(tdpath))
                             {
                                 Directory.CreateDirectory(tdpath);
-                                _statsFSLocal.UpdateCount(ResultFileStats.CountType.DayFolders, v.Name);
-                                syncComplete = _statsFSLocal == _resultStatsMachine;
+                                _resultStatsLocal.UpdateCount(ResultFileStats.CountType.DayFolders, v.Name);
+                                syncComplete = _resultStatsLocal == _resultStatsMachine;
                                 if (syncComplete) break;
                             }
 
@@ -606,8 +606,8 @@ namespace BRAMEDEX
                                         if (ReadFile(df, out filedata))
                                         {
                                             File.WriteAllBytes(lf, filedata);
-                                            _statsFSLocal.UpdateCount(ResultFileStats.CountType.DataFiles, fileList[f]);
-                                            syncComplete = _statsFSLocal == _resultStatsMachine;
+                                            _resultStatsLocal.UpdateCount(ResultFileStats.CountType.DataFiles, fileList[f]);
+                                            syncComplete = _resultStatsLocal == _resultStatsMachine;
                                             if (syncComplete) break;
                                         }
                                         else
@@ -747,11 +747,11 @@ namespace BRAMEDEX
                 // used instead.
                 if (filename == "") filename = folder;
                 bool gotit = false;
-                foreach (FolderInfo dayFolder in testFolderInfoList)
+                foreach (FolderInfo testFolder in testFolderInfoList)
                 {
                     // Top-level folder names match ignoring case, whereas day folder names below
                     // must match exactly.
-                    if (filename.ToUpper() == dayFolder.Name.ToUpper())
+                    if (filename.ToUpper() == testFolder.Name.ToUpper())
                     {
                         gotit = true;
                         break;
@@ -792,7 +792,7 @@ namespace BRAMEDEX
         public override bool ReadTestFolderInfo(out List<FolderInfo> folders, out string activeFolder, bool bRefresh)
         {
             bool result = false;
-            string tempFolder = "";
+            string activeFolderName = "";
 
             lock (_commandLock)
             {
@@ -805,7 +805,7 @@ namespace BRAMEDEX
                     // The first non-empty line is the active test folder, not a folder entry.
                     if (tempFolders.Count == 0 && reply != "")
                     {
-                        tempFolder = reply;
+                        activeFolderName = reply;
                         reply = _commsIfc.ReadLine();
                     }
 
@@ -825,10 +825,10 @@ namespace BRAMEDEX
                                 info.Name = folderInfo[0];
                                 try
                                 {
-                                    String[] day = folderInfo[1].Split(new char[] { '-' });
-                                    int D = Convert.ToInt32(day[0]);
-                                    int M = Convert.ToInt32(day[1]);
-                                    int Y = Convert.ToInt32(day[2]);
+                                    String[] date = folderInfo[1].Split(new char[] { '-' });
+                                    int D = Convert.ToInt32(date[0]);
+                                    int M = Convert.ToInt32(date[1]);
+                                    int Y = Convert.ToInt32(date[2]);
 
                                     String[] time = folderInfo[2].Split(new char[] { '-' });
                                     int h = Convert.ToInt32(time[0]);
@@ -857,7 +857,7 @@ namespace BRAMEDEX
                     folders = null;
                 }
             }
-            activeFolder = tempFolder;
+            activeFolder = activeFolderName;
             return result;
         }
 
@@ -1134,7 +1134,7 @@ namespace BRAMEDEX
 		{
 			// Counts are rebuilt from scratch on each call so that they can be compared with the
 			// machine's totals.
-			_statsFSLocal.Clear();
+			_resultStatsLocal.Clear();
 			string[] testFolders = Directory.GetDirectories(folder);
 
 			if (testFolders.Length > 0)
@@ -1147,7 +1147,7 @@ namespace BRAMEDEX
 					if (tfName.Length > 8 || tfName == "IMAGES" || tfName.Contains('~'))
 						continue;
 
-					_statsFSLocal.UpdateCount(ResultFileStats.CountType.TestFolders, tfName);
+					_resultStatsLocal.UpdateCount(ResultFileStats.CountType.TestFolders, tfName);
 
 					String[] folders = Directory.GetDirectories(tfPath);
 
@@ -1166,7 +1166,7 @@ namespace BRAMEDEX
 							continue;
 						}
 
-						_statsFSLocal.UpdateCount(ResultFileStats.CountType.DayFolders, tfName);
+						_resultStatsLocal.UpdateCount(ResultFileStats.CountType.DayFolders, tfName);
 
 						String[] files = Directory.GetFiles(path);
 
@@ -1184,7 +1184,7 @@ namespace BRAMEDEX
 								continue;
 							}
 
-							_statsFSLocal.UpdateCount(ResultFileStats.CountType.DataFiles, fileName);
+							_resultStatsLocal.UpdateCount(ResultFileStats.CountType.DataFiles, fileName);
 						}
 					}
 				}
