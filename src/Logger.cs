@@ -33,10 +33,10 @@ namespace BRAMEDEX {
 
     }
 
-    public bool ReadString(string strSubKey, out string value, string defValue) {
+    public bool ReadString(string valueName, out string value, string defValue) {
       bool ok = false;
       try {
-        value = (string)_settingsKey.GetValue(strSubKey);
+        value = (string)_settingsKey.GetValue(valueName);
         if (value != null) {
           ok = true;
         }
@@ -56,11 +56,11 @@ namespace BRAMEDEX {
     /// Numbers are stored as strings; a missing or unparsable value yields defValue and returns
     /// false.
     /// </summary>
-    public bool ReadSingle(string strSubKey, out float value, float defValue) {
+    public bool ReadSingle(string valueName, out float value, float defValue) {
       bool ok = false;
       value = 0.0f;
       try {
-        string str = (string)_settingsKey.GetValue(strSubKey);
+        string str = (string)_settingsKey.GetValue(valueName);
         if (str != null) {
           if (Single.TryParse(str, out value)) {
             ok = true;
@@ -84,9 +84,9 @@ namespace BRAMEDEX {
     /// <summary>
     /// Reads through ReadSingle, so a stored "3.7" gives 3 because the cast truncates toward zero.
     /// </summary>
-    public bool ReadInt(string strSubKey, out int value, int defValue) {
+    public bool ReadInt(string valueName, out int value, int defValue) {
       float _value;
-      bool ok = ReadSingle(strSubKey, out _value, defValue);
+      bool ok = ReadSingle(valueName, out _value, defValue);
       if (ok) {
         value = (int)_value;
       }
@@ -96,9 +96,9 @@ namespace BRAMEDEX {
       return ok;
     }
 
-    public bool ReadUInt(string strSubKey, out uint value, uint defValue) {
+    public bool ReadUInt(string valueName, out uint value, uint defValue) {
       float _value;
-      bool ok = ReadSingle(strSubKey, out _value, defValue);
+      bool ok = ReadSingle(valueName, out _value, defValue);
       if (ok) {
         value = (uint)_value;
       }
@@ -111,9 +111,9 @@ namespace BRAMEDEX {
     /// <summary>
     /// Any stored value of 1 or more reads as true; 0 reads as false.
     /// </summary>
-    public bool ReadBool(string strSubKey, out bool value, bool defValue) {
+    public bool ReadBool(string valueName, out bool value, bool defValue) {
       uint _value;
-      bool ok = ReadUInt(strSubKey, out _value, (defValue) ? 1u : 0u);
+      bool ok = ReadUInt(valueName, out _value, (defValue) ? 1u : 0u);
       if (ok) {
         value = (_value > 0u) ? true : false;
       }
@@ -126,19 +126,19 @@ namespace BRAMEDEX {
     /// <summary>
     /// On failure the checkbox keeps its current state rather than taking defValue.
     /// </summary>
-    public bool ReadBool(string strSubKey, ref CheckBox cbx, bool defValue) {
+    public bool ReadBool(string valueName, ref CheckBox cbx, bool defValue) {
       bool _value;
-      bool ok = ReadBool(strSubKey, out _value, defValue);
+      bool ok = ReadBool(valueName, out _value, defValue);
       if (ok) {
         cbx.Checked = _value;
       }
       return ok;
     }
 
-    public bool WriteString(string strSubKey, string value) {
+    public bool WriteString(string valueName, string value) {
       bool ok = true;
       try {
-        _settingsKey.SetValue(strSubKey, value);
+        _settingsKey.SetValue(valueName, value);
       }
       catch (Exception ex)
       {
@@ -148,12 +148,12 @@ namespace BRAMEDEX {
       return ok;
     }
 
-    public bool WriteSingle(string strSubKey, float value) {
+    public bool WriteSingle(string valueName, float value) {
       bool ok = true;
       try {
         // Stored as a string so ReadSingle can parse it back; the format follows the current
         // culture, so reading uses the same culture rules.
-        _settingsKey.SetValue(strSubKey, value.ToString());	// Enforce string here ...
+        _settingsKey.SetValue(valueName, value.ToString());	// Enforce string here ...
 					// ... need to retain floating-point representation.
       }
       catch (Exception ex)
@@ -164,16 +164,16 @@ namespace BRAMEDEX {
       return ok;
     }
 
-    public bool WriteInt(string strSubKey, int value) {
-      return WriteSingle(strSubKey, value);
+    public bool WriteInt(string valueName, int value) {
+      return WriteSingle(valueName, value);
     }
 
-    public bool WriteUInt(string strSubKey, uint value) {
-      return WriteSingle(strSubKey, value);
+    public bool WriteUInt(string valueName, uint value) {
+      return WriteSingle(valueName, value);
     }
-    public bool WriteBool(string strSubKey, bool value) {
+    public bool WriteBool(string valueName, bool value) {
       // Written as 1 or 0 so ReadBool can read it back through ReadUInt.
-      return WriteSingle(strSubKey, value ? 1 : 0);
+      return WriteSingle(valueName, value ? 1 : 0);
     }
 
   }	// public class NVSettings

@@ -131,7 +131,7 @@ namespace BRAMEDEX
             this.zedGraphHistory.ScrollMinY2 = 0D;
             this.zedGraphHistory.Size = new System.Drawing.Size(736, 361);
             this.zedGraphHistory.TabIndex = 22;
-            this.zedGraphHistory.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.zedGraphFrame_ContextMenuBuilder);
+            this.zedGraphHistory.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(this.zedGraphHistory_ContextMenuBuilder);
             // 
             // label4
             // 

@@ -79,7 +79,7 @@ namespace BRAMEDEX
             }
         }
 
-        public void RefreshCurrentDayFileList(bool bSaveLastestResult, bool bPrintResults)
+        public void RefreshCurrentDayFileList(bool bSaveLatestResult, bool bPrintResults)
         {
             bool bExpand = true;
             string testFolder = "";
@@ -96,7 +96,7 @@ namespace BRAMEDEX
                     string localPath = MainForm.Instance.MachineTestResultsPath + testFolder;
                     // When no save is requested, the folder match below still runs, so the tree
                     // refreshes without copying the file.
-                    if (!bSaveLastestResult || MainForm.Instance.Machine.SaveFile(testFolder, localPath))
+                    if (!bSaveLatestResult || MainForm.Instance.Machine.SaveFile(testFolder, localPath))
                     {
                         char[] ch = { '/' };
                         string[] tokens = testFolder.Split(ch, StringSplitOptions.RemoveEmptyEntries);
@@ -151,18 +151,18 @@ namespace BRAMEDEX
             if (dayFolderNode != null && dayFolderNode.Nodes.Count > 0)
             {
                 string todayFolder = DateTime.Now.ToString("dd_MM_yy");
-                string todayFolderISO = DateTime.Now.ToString("MM_dd_yy");
+                string todayFolderMonthFirst = DateTime.Now.ToString("MM_dd_yy");
                 // Only the last child is checked because day folders are listed OldestFirst, so
                 // today's folder can only be the final node. Both day-first and month-first date
                 // orders are accepted.
                 int iNode = dayFolderNode.Nodes.Count - 1;
-                TreeNode lastTestNode = dayFolderNode.Nodes[iNode];
+                TreeNode lastDayNode = dayFolderNode.Nodes[iNode];
 
-                if (lastTestNode.Text == todayFolder || lastTestNode.Text == todayFolderISO)
+                if (lastDayNode.Text == todayFolder || lastDayNode.Text == todayFolderMonthFirst)
                 {
                     // A full tree rebuild happens only when today's folder could not be refreshed
                     // in place.
-                    int n = PopulateFolderNode(lastTestNode);
+                    int n = PopulateFolderNode(lastDayNode);
                     if (n >= 0)
                         bExpand = false;
                 }
@@ -619,16 +619,16 @@ namespace BRAMEDEX
                                     // A day folder that was never expanded holds only the placeholder.
                                     if (dayFolderNode.Nodes.Count == 1 && dayFolderNode.Nodes[0].Text == "")
                                         PopulateFolderNode(dayFolderNode);
-                                    string todayFoldername = localPath + "\\" + dayFolderNode.Text;
+                                    string dayFolderPath = localPath + "\\" + dayFolderNode.Text;
                                     try
                                     {
-                                        if (!Directory.Exists(todayFoldername))
-                                            Directory.CreateDirectory(todayFoldername);
+                                        if (!Directory.Exists(dayFolderPath))
+                                            Directory.CreateDirectory(dayFolderPath);
                                     }
                                     catch (Exception ex)
                                     {
                                         MainForm.Instance.InfoPopup.Hide();
-                                        MainForm.Instance.MessageBoxShowError("Unable to create folder '" + todayFoldername + "'\n\nReason:\n" + ex.Message, "Create Folder");
+                                        MainForm.Instance.MessageBoxShowError("Unable to create folder '" + dayFolderPath + "'\n\nReason:\n" + ex.Message, "Create Folder");
                                         ok = false;
                                         break;
                                     }
@@ -642,7 +642,7 @@ namespace BRAMEDEX
                                             // The first failed copy stops the whole save, and the
                                             // success message is then not shown. Files already
                                             // copied are left in place.
-                                            if (!MainForm.Instance.Machine.SaveFile(machineFilename, todayFoldername + "\\" + Path.GetFileName(machineFilename)))
+                                            if (!MainForm.Instance.Machine.SaveFile(machineFilename, dayFolderPath + "\\" + Path.GetFileName(machineFilename)))
                                             {
                                                 MainForm.Instance.MessageBoxShowError("Error saving " + machineFilename + ".\n\n" + MainForm.Instance.Machine.GetLastError(), "Save Results");
                                                 ok = false;
@@ -973,7 +973,7 @@ namespace BRAMEDEX
             }
         }
 
-        private void zedGraphFrame_ContextMenuBuilder(ZedGraph.ZedGraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraph.ZedGraphControl.ContextMenuObjectState objState)
+        private void zedGraphHistory_ContextMenuBuilder(ZedGraph.ZedGraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraph.ZedGraphControl.ContextMenuObjectState objState)
         {
             // clear all unwanted menu options
             for (int i = 3; i >= 0; i--)

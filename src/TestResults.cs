@@ -103,19 +103,19 @@ namespace BRAMEDEX
         //--------------------------------------------------------------------------
         public void SetTestDetails(
             String title,           // The test name
-            Units.Setting Units,    // The user setting
-            Boolean displaySymbols, // Work out what's plotted on curve
+            Units.Setting units,    // The user setting
+            Boolean isMarshallTest, // Work out what's plotted on curve
             DisplayMode mode, 
             Boolean bClearSamples)  // Clear the current data points if TRUE
         {
-            _units.Select(Units);
+            _units.Select(units);
 
             _displayMode = mode;
-            _isMarshallTest = displaySymbols;
+            _isMarshallTest = isMarshallTest;
 
             Chart.Title.Text = title;
             Chart.YAxis.Title.Text = _units.ForceLegend(true);
-            _loadLine.Symbol.Size = displaySymbols ? 0 : 4;
+            _loadLine.Symbol.Size = isMarshallTest ? 0 : 4;
 
             ConfigureY2Axis(mode);
 
@@ -127,9 +127,9 @@ namespace BRAMEDEX
         //  Clear the test data from the current selected line
         //  Set bClearSampleCache to true that the cache of samples is also cleared.
         //--------------------------------------------------------------------------
-        public void ClearSamples(Boolean isClearChache)
+        public void ClearSamples(Boolean bClearSampleCache)
         {
-            if (isClearChache)
+            if (bClearSampleCache)
                 _samples.Clear();
             _loadLine.Clear();
             _displacementLine.Clear();
@@ -308,8 +308,8 @@ namespace BRAMEDEX
                         {
                             try
                             {
-                                byte severityID = Convert.ToByte(settingPairs[i + 1]);
-                                val = device.GetStopReason(severityID).Description;
+                                byte reasonCode = Convert.ToByte(settingPairs[i + 1]);
+                                val = device.GetStopReason(reasonCode).Description;
                             }
                             catch (Exception)
                             {
@@ -441,150 +441,150 @@ namespace BRAMEDEX
                     CreatePrintList(out PrintPairs);
                     for (int i = 0; i < settingPairs.Count; i += 2)
                     {
-                        String j = settingPairs[i];
-                        String l = settingPairs[i + 1];
+                        String key = settingPairs[i];
+                        String val = settingPairs[i + 1];
                         float tmpValue,Pvalue;
                         double temp;
-                        switch(j)
+                        switch(key)
                         { 
                           case "S/N":
                            PrintPairs.RemoveAt(1);
-                           PrintPairs.Insert(1, l);
+                           PrintPairs.Insert(1, val);
                             break;
                           case "Mode":
-                            if (l == "1")
-                                l = l + " :Compression";
+                            if (val == "1")
+                                val = val + " :Compression";
                             else
-                                l = l + " :Flexure";
+                                val = val + " :Flexure";
                            PrintPairs.RemoveAt(3);
-                           PrintPairs.Insert(3, l);
+                           PrintPairs.Insert(3, val);
                            break;
                            case "Date":
                            PrintPairs.RemoveAt(5);
-                           PrintPairs.Insert(5, l);
+                           PrintPairs.Insert(5, val);
                            break;
                            case "Time":
                            PrintPairs.RemoveAt(7);
-                           PrintPairs.Insert(7, l);
+                           PrintPairs.Insert(7, val);
                            break;
                            case "Group":
                            PrintPairs.RemoveAt(9);
-                           PrintPairs.Insert(9, l);
+                           PrintPairs.Insert(9, val);
                            break;
                            case "Ref":
                            PrintPairs.RemoveAt(11);
-                           PrintPairs.Insert(11, l);
+                           PrintPairs.Insert(11, val);
                            break;
                            case "Shape":
                            PrintPairs.RemoveAt(13);
-                           PrintPairs.Insert(13, l);
+                           PrintPairs.Insert(13, val);
                            break;
                            case "Units":
                            PrintPairs.RemoveAt(15);
-                           PrintPairs.Insert(15, l);
-                           SelectPrintUnits(l);
+                           PrintPairs.Insert(15, val);
+                           SelectPrintUnits(val);
                            break;
                            case "Peak Load":
-                           tmpValue = float.Parse(l);
+                           tmpValue = float.Parse(val);
                            Pvalue = _printunits.ForceFromSI(tmpValue);
                            if (_printunits.GetSetting() != Units.Setting.SI)
                            {
                                temp = Math.Round((double)Pvalue);
-                               l = temp.ToString();
+                               val = temp.ToString();
                            }
                            else
-                               l = Pvalue.ToString();
-                           l = l + " ";
-                           l = l + _printunits.LoadLegend();
+                               val = Pvalue.ToString();
+                           val = val + " ";
+                           val = val + _printunits.LoadLegend();
                            PrintPairs.RemoveAt(17);
-                           PrintPairs.Insert(17, l);
+                           PrintPairs.Insert(17, val);
                            break;
                            case "Pace Rate":
-                           tmpValue = float.Parse(l);
+                           tmpValue = float.Parse(val);
                            Pvalue = _printunits.ForceFromSI(tmpValue);
                            if (_printunits.GetSetting() != Units.Setting.SI)
                            {
                                temp = Math.Round((double)Pvalue);
-                               l = temp.ToString();
+                               val = temp.ToString();
                            }
                            else
-                               l = Pvalue.ToString();
-                           l = l + " ";
-                           l = l + _printunits.LoadRateLegend();
+                               val = Pvalue.ToString();
+                           val = val + " ";
+                           val = val + _printunits.LoadRateLegend();
                            PrintPairs.RemoveAt(19);
-                           PrintPairs.Insert(19, l);
+                           PrintPairs.Insert(19, val);
                            break;
                            case "Peak Stress":
-                           tmpValue = float.Parse(l);
+                           tmpValue = float.Parse(val);
                            Pvalue = _printunits.PressureFromSI(tmpValue);
                            if (_printunits.GetSetting() != Units.Setting.SI)
                            {                              
                                temp = Math.Round((double)Pvalue, 2);
-                               l = temp.ToString();
+                               val = temp.ToString();
                            }
                            else
-                               l = Pvalue.ToString();
+                               val = Pvalue.ToString();
 
-                           l = l + " ";
-                           l = l + _printunits.PressureLegend(false);
+                           val = val + " ";
+                           val = val + _printunits.PressureLegend(false);
                            PrintPairs.RemoveAt(21);
-                           PrintPairs.Insert(21, l);
+                           PrintPairs.Insert(21, val);
                            break;
 
                            case "Dimension-1":
-                           tmpValue = float.Parse(l);
+                           tmpValue = float.Parse(val);
                            temp = Math.Round((double)_printunits.Print_DisplacementFromSI(tmpValue), 2);
-                           l = temp.ToString();
-                           l = l + " ";
-                           l = l + _printunits.Print_DisplacementLegend(false);
+                           val = temp.ToString();
+                           val = val + " ";
+                           val = val + _printunits.Print_DisplacementLegend(false);
                            PrintPairs.RemoveAt(23);
-                           PrintPairs.Insert(23, l);
+                           PrintPairs.Insert(23, val);
                            break;
                            case "Dimension-2":
-                           tmpValue = float.Parse(l);
+                           tmpValue = float.Parse(val);
                            temp = Math.Round((double)_printunits.Print_DisplacementFromSI(tmpValue), 2);
-                           l = temp.ToString();
-                           l = l + " ";
-                           l = l + _printunits.Print_DisplacementLegend(false);
+                           val = temp.ToString();
+                           val = val + " ";
+                           val = val + _printunits.Print_DisplacementLegend(false);
                            PrintPairs.RemoveAt(25);
-                           PrintPairs.Insert(25,l);
+                           PrintPairs.Insert(25,val);
                            break;
                            case "Dimension-3":
-                           tmpValue = float.Parse(l);
+                           tmpValue = float.Parse(val);
                            temp = Math.Round((double)_printunits.Print_DisplacementFromSI(tmpValue), 2);
-                           l = temp.ToString();
-                           l = l + " ";
-                           l = l + _printunits.Print_DisplacementLegend(false);
+                           val = temp.ToString();
+                           val = val + " ";
+                           val = val + _printunits.Print_DisplacementLegend(false);
                            PrintPairs.RemoveAt(27);
-                           PrintPairs.Insert(27, l);
+                           PrintPairs.Insert(27, val);
                            break;
                            case "Sample Age":
                            PrintPairs.RemoveAt(29);
-                           l = l + " days";
-                           PrintPairs.Insert(29, l);
+                           val = val + " days";
+                           PrintPairs.Insert(29, val);
                            break;
                            case "Failure Type":
-                           byte failtype = Convert.ToByte(l);
-                           l = GetFailureTypeString(failtype);
+                           byte failtype = Convert.ToByte(val);
+                           val = GetFailureTypeString(failtype);
                            PrintPairs.RemoveAt(31);
-                           PrintPairs.Insert(31, l);
+                           PrintPairs.Insert(31, val);
                            break;
                            case "Stop Reason":
                            try
                            {
-                               byte severityID = Convert.ToByte(settingPairs[i + 1]);
-                               l = device.GetStopReason(severityID).Description;
+                               byte reasonCode = Convert.ToByte(settingPairs[i + 1]);
+                               val = device.GetStopReason(reasonCode).Description;
                            }
                            catch (Exception)
                            {
                                // A DSU file holds its stop reason as text.
                            }
                            PrintPairs.RemoveAt(33);
-                           PrintPairs.Insert(33, l);
+                           PrintPairs.Insert(33, val);
                            break;
                            case "Comments":
                            PrintPairs.RemoveAt(35);
-                           PrintPairs.Insert(35, l);
+                           PrintPairs.Insert(35, val);
                            break;
                            default: 
                                break;
